@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// It has no members and serves only as the component TapsellObject attaches.
+/// </summary>
+public class TapsellWrapper : MonoBehaviour {
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// A numbered target marker. The number defaults to 1.
+/// </summary>
+public class Target : MonoBehaviour {
+
+	public int targetNumber=1;
+
+}
