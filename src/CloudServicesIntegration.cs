@@ -83,20 +83,16 @@ public class CloudServicesIntegration {
 	public static readonly LeaderboardData level48LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_48");
 	public static readonly LeaderboardData level49LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_49");
 	public static readonly LeaderboardData level50LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_50");
-	/// <summary>
-	/// The ID strings of level51 to level60 are taken exactly as written here. Each field's text
-	/// and the online setup must agree for the right board to receive the score.
-	/// </summary>
-	public static readonly LeaderboardData level51LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_41");
-	public static readonly LeaderboardData level52LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_42");
-	public static readonly LeaderboardData level53LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_43");
-	public static readonly LeaderboardData level54LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_44");
-	public static readonly LeaderboardData level55LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_45");
-	public static readonly LeaderboardData level56LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_46");
-	public static readonly LeaderboardData level57LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_47");
-	public static readonly LeaderboardData level58LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_48");
-	public static readonly LeaderboardData level59LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_49");
-	public static readonly LeaderboardData level60LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_50");
+	public static readonly LeaderboardData level51LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_51");
+	public static readonly LeaderboardData level52LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_52");
+	public static readonly LeaderboardData level53LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_53");
+	public static readonly LeaderboardData level54LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_54");
+	public static readonly LeaderboardData level55LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_55");
+	public static readonly LeaderboardData level56LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_56");
+	public static readonly LeaderboardData level57LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_57");
+	public static readonly LeaderboardData level58LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_58");
+	public static readonly LeaderboardData level59LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_59");
+	public static readonly LeaderboardData level60LeaderboardData = new LeaderboardData("LEADERBOARD_ID_LEVEL_60");
 
 
 

@@ -3,8 +3,6 @@ using System.Security;
 using System.Security.Cryptography;
 using UnityEngine.SceneManagement;
 using UnityEngine.Advertisements;
-using ProBuilder2.Common;
-using Fyber;
 
 
 
@@ -63,7 +61,7 @@ public class GameButtons : MonoBehaviour {
 		
 	}
 	void quit(){
-		SceneManager.LoadScene ("MainMenu");
+		SceneManager.LoadScene ("Main");
 	}
 
 

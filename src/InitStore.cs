@@ -5,6 +5,7 @@ using Soomla.Store;
 using Trollpants.CloudOnce;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Analytics = UnityEngine.Analytics;
 
 public class InitStore : MonoBehaviour {
     static Dictionary<string, int>

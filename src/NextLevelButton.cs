@@ -50,6 +50,7 @@ public class NextLevelButton : MonoBehaviour {
 											DeveloperInterface.VideoPlay_TYPE_NON_SKIPPABLE,
 											delegate(bool connected, bool available, int award) {
 												print ("ads complete");
+												gotoLevelSelection ();
 											}
 										);
 									} else {
@@ -57,6 +58,7 @@ public class NextLevelButton : MonoBehaviour {
 										// Steps levelsPlayed back by one after an unavailable
 										// video.
 										PlayerPrefs.SetInt("levelsPlayed", levelsPlayed-1);
+										gotoLevelSelection ();
 									}
 								}
 							);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProBuilder2.Common;
 using UnityEngine.UI;
 
 /// <summary>
@@ -9,7 +8,7 @@ using UnityEngine.UI;
 public class Ring : MonoBehaviour {
 
 	private GameManager gameManager;
-	private DragPowerup dragPowerup;
+	private DragRingPowerup dragPowerup;
 	private bool isCollected;
 	private Vector3 target;
 	private bool getHit;

@@ -127,14 +127,14 @@ public static class SaveLoad
                 {
                     PlayerPrefs.SetInt("Level" + i + "_highscore", CloudServicesIntegration.getLevelHighscore(i));
                     Debug.Log("replacing new highscore value from cloud...");
-                    // Stars come from score: up to 1875 is 1 star, up to 2650 is 2, above that 3;
-                    // e.g. 2000 gives 2.
-                    if(CloudServicesIntegration.getLevelHighscore(i) <= 1875)
+                    // Stars as showResult awards them on the final score: up to 2000 is 1 star,
+                    // under 2875 is 2, else 3.
+                    if(CloudServicesIntegration.getLevelHighscore(i) <= 2000)
                     {
                         PlayerPrefs.SetInt("Level" + i + "_stars", 1);
                         
                     }
-                    else if (CloudServicesIntegration.getLevelHighscore(i) <= 2650)
+                    else if (CloudServicesIntegration.getLevelHighscore(i) < 2875)
                     {
                         PlayerPrefs.SetInt("Level" + i + "_stars", 2);
                     }

@@ -1,0 +1,123 @@
+// Stand-in for CloudOnce's Cloud: sign-in as a local player, cloud storage kept in one file (cloud.json) in the host's data folder, leaderboards kept in memory.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text.Json;
+
+namespace Trollpants.CloudOnce {
+
+	public static class Cloud {
+		public static string PlayerID { get; private set; } = "";
+
+		public static event Action OnInitializeComplete;
+		public static event Action<bool> OnCloudLoadComplete;
+		public static event Action<bool> OnCloudSaveComplete;
+		// The game only unsubscribes from it; no load here brings values from elsewhere.
+		public static event Action<string[]> OnNewCloudValues;
+
+		// The game asks for cloud save and sign-in, without a load of its own: that is what this does.
+		// As on a device, sign-in takes a moment (0.5 s): a hidden object kept across scenes completes
+		// it, after the store's callbacks of the launch frame have arrived.
+		public static void Initialize (bool cloudSaveEnabled, bool autoSignIn, bool autoCloudLoad) {
+			UnityEngine.GameObject host = new UnityEngine.GameObject ("CloudOnce");
+			UnityEngine.Object.DontDestroyOnLoad (host);
+			host.AddComponent<SignIn> ().Invoke ("Complete", 0.5f);
+		}
+
+		class SignIn : UnityEngine.MonoBehaviour {
+			void Complete () {
+				Destroy (gameObject);
+				PlayerID = "local-player";
+				OnInitializeComplete?.Invoke ();
+			}
+		}
+
+		internal static void Reset () {
+			PlayerID = "";
+			OnInitializeComplete = null;
+			OnCloudLoadComplete = null;
+			OnCloudSaveComplete = null;
+			OnNewCloudValues = null;
+			CloudVariables.SetDefaults ();
+			Leaderboards.Reset ();
+			Achievements.Reset ();
+		}
+
+		public static class Storage {
+			static readonly object fileLock = new object ();
+
+			static string FilePath {
+				get { return Path.Combine (UnityEngine.Host.DataFolder, "cloud.json"); }
+			}
+
+			// The game calls it from a thread-pool timer.
+			public static void Save () {
+				lock (fileLock) {
+					Dictionary<string, object> values = new Dictionary<string, object> ();
+					foreach (FieldInfo field in typeof (CloudVariables).GetFields ()) {
+						values [field.Name] = field.GetValue (null);
+					}
+					File.WriteAllText (FilePath, JsonSerializer.Serialize (values));
+				}
+				OnCloudSaveComplete?.Invoke (true);
+			}
+
+			// With no file yet the variables keep what they hold: a new player's values unless the
+			// game has set them this session.
+			public static void Load () {
+				lock (fileLock) {
+					if (File.Exists (FilePath)) {
+						using (JsonDocument file = JsonDocument.Parse (File.ReadAllText (FilePath))) {
+							foreach (JsonProperty value in file.RootElement.EnumerateObject ()) {
+								FieldInfo field = typeof (CloudVariables).GetField (value.Name);
+								field.SetValue (null, value.Value.Deserialize (field.FieldType));
+							}
+						}
+					}
+				}
+				OnCloudLoadComplete?.Invoke (true);
+			}
+
+			public static void DeleteAll () {
+				lock (fileLock) {
+					CloudVariables.SetDefaults ();
+					File.Delete (FilePath);
+				}
+			}
+
+			// Every variable here is one the game uses.
+			public static void ClearUnusedVariables () {
+			}
+		}
+
+		public static class Leaderboards {
+			static readonly Dictionary<string, long> scores = new Dictionary<string, long> ();
+
+			// Host side: the best score submitted to each leaderboard id.
+			public static IReadOnlyDictionary<string, long> Scores {
+				get { return scores; }
+			}
+
+			// Host side: the leaderboard id whose overlay was shown last.
+			public static string ShownOverlay { get; private set; }
+
+			public static void SubmitScore (string leaderboardId, long score, Action<bool> onComplete) {
+				long best;
+				if (!scores.TryGetValue (leaderboardId, out best) || score > best) {
+					scores [leaderboardId] = score;
+				}
+				onComplete?.Invoke (true);
+			}
+
+			public static void ShowOverlay (string leaderboardId) {
+				ShownOverlay = leaderboardId;
+			}
+
+			internal static void Reset () {
+				scores.Clear ();
+				ShownOverlay = null;
+			}
+		}
+	}
+}
