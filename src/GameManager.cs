@@ -219,7 +219,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void setPlayTutorialGravity(bool hasGravity){
-		playTutorialNoGravity = hasGravity;
+		playTutorialNoGravity = !hasGravity;
 	}
 
 

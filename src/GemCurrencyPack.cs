@@ -91,7 +91,6 @@ public class GemCurrencyPack : MonoBehaviour {
 	public void testStarterPack(){
 		StoreInventory.GiveItem("currency_coin", 5000);
 		StoreInventory.GiveItem("currency_gem",65);
-		StoreInventory.BuyItem("soomla_unlimited_energy_oneday_life", "bought with starter pack");
 		MapManager mapManager = GameObject.Find("MapManager").GetComponent <MapManager> ();
 		mapManager.processInfinityFromStarterPack();
 	}

@@ -1,8 +1,10 @@
 // The tests' one shared helper: each test starts the engine stand-in afresh, with its own data
 // folder and the game's static state as at launch, and builds scene objects as a scene holds them.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -27,16 +29,24 @@ public abstract class SceneTest : IDisposable
 		Host.Reset ();
 	}
 
+	static Dictionary<FieldInfo, object> launchValues;
+
 	// Statics keep their values for the whole run of a real game; a new test is a new launch.
 	static void resetGameStatics ()
 	{
-		foreach (Type type in typeof (GameManager).Assembly.GetTypes ()) {
-			if (type.IsGenericTypeDefinition) continue;
-			foreach (FieldInfo field in type.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)) {
-				if (!field.IsLiteral && !field.IsInitOnly) field.SetValue (null, null);
+		if (launchValues == null) {
+			launchValues = new Dictionary<FieldInfo, object> ();
+			foreach (Type type in typeof (GameManager).Assembly.GetTypes ()) {
+				if (type.IsGenericTypeDefinition) continue;
+				RuntimeHelpers.RunClassConstructor (type.TypeHandle);
+				foreach (FieldInfo field in type.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)) {
+					if (!field.IsLiteral && !field.IsInitOnly) launchValues [field] = field.GetValue (null);
+				}
 			}
-			type.TypeInitializer?.Invoke (null, null);
 		}
+		foreach (KeyValuePair<FieldInfo, object> launchValue in launchValues) launchValue.Key.SetValue (null, launchValue.Value);
+		// The one launch value that a run changes in place.
+		SaveLoad.hearts = new Hearts (5);
 	}
 
 	// An active object, under parent when given.

@@ -4,6 +4,9 @@ using System;
 public class DeveloperInterface {
 	public const int VideoPlay_TYPE_NON_SKIPPABLE = 1;
 
+	// Host side: whether the ad network has a video to offer.
+	public static bool HasVideo = true;
+
 	static DeveloperInterface instance;
 	bool videoAvailable;
 
@@ -15,8 +18,8 @@ public class DeveloperInterface {
 	}
 
 	public void checkCtaAvailability (int minimumAward, int videoPlayType, Action<bool, bool> onResult) {
-		videoAvailable = true;
-		onResult (true, true);
+		videoAvailable = HasVideo;
+		onResult (true, videoAvailable);
 	}
 
 	// The callback gets connected, available (a video was there to play) and the award.
@@ -28,5 +31,6 @@ public class DeveloperInterface {
 
 	internal static void Reset () {
 		instance = null;
+		HasVideo = true;
 	}
 }
