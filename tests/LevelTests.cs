@@ -63,7 +63,6 @@ public class LevelTests : SceneTest
 		gm.hasTapLimit = true;
 		gm.maxTap = 3;
 		gm.tapText = label ("Taps Text", hidden ("Taps"));
-		gm.collectSound = gm.starSound1 = gm.starSound2 = gm.starSound3 = gm.gamoverSound = hidden ("Sound");
 		gm.pausePanel = hidden ("Pause Panel");
 		gm.scorePanel = hidden ("Score Panel");
 		gm.scoreStar2 = obj ("Score Star 2", gm.scorePanel);
@@ -329,7 +328,6 @@ public class LevelTests : SceneTest
 		Host.Run (5.5f);
 		enter (rings [0], blackHole);
 		Assert.Equal ("5", countdown (rings [0]));
-		Assert.Single (Object.FindObjectsOfType<GUIFollow> (), f => f.target == rings [0].transform);
 		Assert.Equal (rings [0].transform.position, Object.FindObjectsOfType<GUIFollow> ().Single (f => f.target == rings [0].transform).transform.position);
 		Host.Run (6f);
 		Assert.True (triggered (rings [0].gameObject, "Recover"));
