@@ -34,7 +34,7 @@ static class Program
 		new GameObject ("Push Notifications").AddComponent<InitializePushNotifcations> ();
 
 		Host.Run (10.5f);
-		if (panel.activeSelf) {
+		if (panel.activeInHierarchy) {
 			Console.WriteLine ("Update offered: " + description.text);
 		} else {
 			Console.WriteLine ("The game went to: " + SceneManager.GetActiveScene ().name);

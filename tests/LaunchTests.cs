@@ -69,7 +69,7 @@ public class LaunchTests : SceneTest
 		through (offer.ProxyUrl, () => {
 			launch ();
 			Host.Run (10.5f);
-			Assert.True (panel.activeSelf);
+			Assert.True (panel.activeInHierarchy);
 			Assert.Equal ("Faster levels", description.text);
 			Assert.Equal ("Launch", scene);
 		});
@@ -84,13 +84,13 @@ public class LaunchTests : SceneTest
 			launch ();
 			Host.Run (10.5f);
 			versionCheck.remaindMeLater ();
-			Assert.False (panel.activeSelf);
+			Assert.False (panel.activeInHierarchy);
 			Host.Frame ();
 			Assert.Equal ("Cinematic", scene);
 
 			launch ();
 			Host.Run (10.5f);
-			Assert.True (panel.activeSelf);
+			Assert.True (panel.activeInHierarchy);
 			versionCheck.skipThisVersion ();
 			Host.Frame ();
 			Assert.Equal ("2.0", PlayerPrefs.GetString ("SkipVersion"));
@@ -103,7 +103,7 @@ public class LaunchTests : SceneTest
 		through (newer.ProxyUrl, () => {
 			launch ();
 			Host.Run (10.5f);
-			Assert.True (panel.activeSelf);
+			Assert.True (panel.activeInHierarchy);
 			Assert.Equal ("More levels", description.text);
 		});
 	}
@@ -140,7 +140,7 @@ public class LaunchTests : SceneTest
 			Host.Frame ();
 			OneSignal.OpenNotification (new Dictionary<string, object> { { "level", 3 } });
 			Host.Run (10.5f);
-			Assert.True (panel.activeSelf);
+			Assert.True (panel.activeInHierarchy);
 		});
 	}
 
@@ -243,25 +243,25 @@ public class LaunchTests : SceneTest
 		Host.Frame ();
 		Assert.Equal (1, PlayerPrefs.GetInt ("MusicEnabled"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("SFXEnabled"));
-		Assert.True (music.isPlaying);
+		Assert.True (Host.Playing (music));
 		menu.toggleMusic ();
 		menu.toggleSFX ();
 		Assert.Equal (0, PlayerPrefs.GetInt ("MusicEnabled"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("SFXEnabled"));
-		Assert.False (music.isPlaying);
-		Assert.False (levelMusic ().isPlaying);
+		Assert.False (Host.Playing (music));
+		Assert.False (Host.Playing (levelMusic ()));
 
 		// The next start keeps the stored settings; music switched back on plays in levels.
 		Host.Reset (dataFolder);
 		music = add<AudioSource> ("MainMusic");
 		menu = mainMenu ();
 		Host.Frame ();
-		Assert.False (music.isPlaying);
+		Assert.False (Host.Playing (music));
 		Assert.Equal (0, PlayerPrefs.GetInt ("SFXEnabled"));
 		menu.toggleMusic ();
 		Assert.Equal (1, PlayerPrefs.GetInt ("MusicEnabled"));
-		Assert.True (music.isPlaying);
-		Assert.True (levelMusic ().isPlaying);
+		Assert.True (Host.Playing (music));
+		Assert.True (Host.Playing (levelMusic ()));
 	}
 
 	[Fact]
@@ -271,7 +271,7 @@ public class LaunchTests : SceneTest
 		MainMenu menu = mainMenu ();
 		Host.Frame ();
 		SaveLoad.binaryLoad ();
-		Assert.False (menu.loadingPanel.activeSelf);
+		Assert.False (menu.loadingPanel.activeInHierarchy);
 	}
 
 	// The screen holding the daily reward, started.
@@ -333,7 +333,7 @@ public class LaunchTests : SceneTest
 			Assert.Equal (texts [day], new[] { days.rewardText.text, days.tomorrowRewardText.text });
 			Assert.Equal (coinsAfter [day], coins);
 			Assert.Equal (gemsAfter [day], gems);
-			Assert.Equal (gemsAfter [day] == 0 || day == 5, days.coinsImage.activeSelf);
+			Assert.Equal (gemsAfter [day] == 0 || day == 5, days.coinsImage.activeInHierarchy);
 			Assert.Equal (new[] { "In" }, Host.Triggers (days.rewardPanel.GetComponent<Animator> ()));
 			if (day == 3) remindsIn (24);
 			if (day == 4) {

@@ -22,7 +22,7 @@ public class LeavingTests : SceneTest
 	// A level as its scene holds the GameManager; a lesson plays without the progress bar.
 	static GameManager level (bool lesson = false)
 	{
-		add<Camera> ("Main Camera").tag = "MainCamera";
+		add<Camera> ("Main Camera").gameObject.tag = "MainCamera";
 		if (!lesson) add<Image> ("ProgressBar").gameObject.AddComponent<ProgressBar> ();
 		GameManager gameManager = add<GameManager> ("GameManager");
 		gameManager.leftWall = obj ("Left Wall");
@@ -124,9 +124,9 @@ public class LeavingTests : SceneTest
 		Assert.Equal (0, PlayerPrefs.GetInt ("disableOptionsFlag"));
 
 		offer.buyNoAds ();
-		Assert.True (offer.IAPwaitPanel.activeSelf);
+		Assert.True (offer.IAPwaitPanel.activeInHierarchy);
 		Host.Run (1.1f);
-		Assert.False (offer.IAPwaitPanel.activeSelf);
+		Assert.False (offer.IAPwaitPanel.activeInHierarchy);
 		Assert.Equal ("Level4", scene);
 
 		SoomlaStore.MarketPays = true;
@@ -218,7 +218,7 @@ public class LeavingTests : SceneTest
 		GameButtons buttons = gameButtons ();
 		buttons.RetryButton ();
 		Assert.Equal (4, SaveLoad.hearts.heartsLeft);
-		Assert.False (buttons.warningPanel.activeSelf);
+		Assert.False (buttons.warningPanel.activeInHierarchy);
 		Host.Run (0.6f);
 		Assert.Equal ("Level4", scene);
 		Assert.True (buttons == null);
@@ -227,7 +227,7 @@ public class LeavingTests : SceneTest
 		buttons = gameButtons ();
 		buttons.RetryButton ();
 		Host.Run (0.6f);
-		Assert.True (buttons.warningPanel.activeSelf);
+		Assert.True (buttons.warningPanel.activeInHierarchy);
 		Assert.Equal (0, SaveLoad.hearts.heartsLeft);
 		Assert.False (buttons == null);
 
@@ -265,10 +265,10 @@ public class LeavingTests : SceneTest
 		Host.Frame ();
 
 		lesson.gameObject.SendMessage ("OnTriggerEnter", a);
-		Assert.False (lesson.mission2.activeSelf);
+		Assert.False (lesson.mission2.activeInHierarchy);
 		lesson.gameObject.SendMessage ("OnTriggerEnter", b);
 		Assert.Equal (new [] { "hide" }, Host.Triggers (lesson.mission1.GetComponent<Animator> ()));
-		Assert.True (lesson.mission2.activeSelf && lesson.secondsText.gameObject.activeSelf);
+		Assert.True (lesson.mission2.activeInHierarchy && lesson.secondsText.gameObject.activeInHierarchy);
 		Assert.Equal ("5", lesson.secondsText.text);
 		Host.Run (2.5f);
 		Assert.Equal ("3", lesson.secondsText.text);
@@ -280,11 +280,11 @@ public class LeavingTests : SceneTest
 		Host.Run (3.5f);
 		Assert.Equal ("0", lesson.secondsText.text);
 		Assert.Equal (new [] { "hide" }, Host.Triggers (lesson.mission2.GetComponent<Animator> ()));
-		Assert.False (lesson.nextLesson.activeSelf);
+		Assert.False (lesson.nextLesson.activeInHierarchy);
 		Assert.Equal (Vector3.zero, Physics.gravity);
 		Host.Run (1f);
-		Assert.True (lesson.nextLesson.activeSelf);
-		Assert.False (lesson.mission2.activeSelf);
+		Assert.True (lesson.nextLesson.activeInHierarchy);
+		Assert.False (lesson.mission2.activeInHierarchy);
 		Host.Frame ();
 		Assert.NotEqual (Vector3.zero, Physics.gravity);
 
@@ -321,8 +321,8 @@ public class LeavingTests : SceneTest
 		for (int i = 0; i < 3; i++) {
 			triggers [i].SendMessage ("OnTriggerEnter", r);
 			Assert.Equal (new [] { "hide" }, Host.Triggers (missions [i].GetComponent<Animator> ()));
-			Assert.True (missions [i + 1].activeSelf && triggers [i + 1].activeSelf);
-			Assert.False (triggers [i].activeSelf);
+			Assert.True (missions [i + 1].activeInHierarchy && triggers [i + 1].activeInHierarchy);
+			Assert.False (triggers [i].activeInHierarchy);
 		}
 		triggers [3].SendMessage ("OnTriggerEnter", r);
 		Host.Run (2.5f);
@@ -334,9 +334,9 @@ public class LeavingTests : SceneTest
 		Host.Run (3.5f);
 		Assert.Equal ("0", counter.text);
 		Assert.Equal (new [] { "hide" }, Host.Triggers (missions [3].GetComponent<Animator> ()));
-		Assert.False (completed.activeSelf);
+		Assert.False (completed.activeInHierarchy);
 		Host.Run (1f);
-		Assert.True (completed.activeSelf);
+		Assert.True (completed.activeInHierarchy);
 		Host.Frame ();
 		Assert.NotEqual (Vector3.zero, Physics.gravity);
 	}
@@ -363,15 +363,15 @@ public class LeavingTests : SceneTest
 
 		for (int i = 0; i < 5; i++) gameManager.pump (i % 2 * 2 - 1);
 		Host.Frame ();
-		Assert.False (tutorial.tossRing.activeSelf);
+		Assert.False (tutorial.tossRing.activeInHierarchy);
 		gameManager.pump (1);
 		Host.Frame ();
-		Assert.True (tutorial.tossRing.activeSelf);
+		Assert.True (tutorial.tossRing.activeInHierarchy);
 
 		target.SendMessage ("OnTriggerEnter", ring ());
 		Host.Frame ();
-		Assert.False (tutorial.tossRing.activeSelf);
-		Assert.True (tutorial.veryNice.activeSelf);
+		Assert.False (tutorial.tossRing.activeInHierarchy);
+		Assert.True (tutorial.veryNice.activeInHierarchy);
 		Assert.DoesNotContain ("Out", Host.Triggers (veryNice));
 		target.SendMessage ("OnTriggerEnter", ring ());
 		Host.Frame ();

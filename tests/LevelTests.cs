@@ -29,7 +29,7 @@ public class LevelTests : SceneTest
 	{
 		add<InitStore> ("Store");
 		Camera camera = add<Camera> ("Main Camera");
-		camera.tag = "MainCamera";
+		camera.gameObject.tag = "MainCamera";
 		camera.transform.position = new Vector3 (0, 0, -10);
 		add<AudioSource> ("SoundManager");
 		foreach (string name in new[] { "Left Particle", "Right Particle", "fireExplosion1", "blackHole" }) add<ParticleSystem> (name);
@@ -98,7 +98,7 @@ public class LevelTests : SceneTest
 		gm.rings = new List<Ring> ();
 		foreach (string tag in new[] { "Ring", "Ring", "Black Ring" }) {
 			Ring ring = add<Ring> (tag);
-			ring.tag = tag;
+			ring.gameObject.tag = tag;
 			ring.gameObject.AddComponent<Rigidbody> ();
 			ring.gameObject.AddComponent<Animator> ();
 			ring.gameObject.AddComponent<Collider> ();
@@ -113,7 +113,7 @@ public class LevelTests : SceneTest
 		hollow = zone ("Hollow", "hollow");
 		for (int i = 0; i < 2; i++) {
 			Bomb mine = add<Bomb> ("Mine");
-			mine.tag = "mine";
+			mine.gameObject.tag = "mine";
 			mine.aim = hidden ("Aim", mine.gameObject);
 			mine.explosion = hidden ("Explosion", mine.gameObject);
 			mine.transform.position = new Vector3 (i * 4 - 2, 3, 0);
@@ -127,7 +127,7 @@ public class LevelTests : SceneTest
 	static Collider zone (string name, string tag)
 	{
 		Collider collider = add<Collider> (name);
-		collider.tag = tag;
+		collider.gameObject.tag = tag;
 		return collider;
 	}
 
@@ -142,7 +142,7 @@ public class LevelTests : SceneTest
 
 	static void leave (Component thing, Collider other) => thing.gameObject.SendMessage ("OnTriggerExit", other);
 
-	static Vector3 velocity (Ring ring) => ring.GetComponent<Rigidbody> ().velocity;
+	static Vector3 velocity (Ring ring) => Host.Velocity (ring.GetComponent<Rigidbody> ());
 
 	static float speed (Ring ring) => Vector3.Distance (velocity (ring), Vector3.zero);
 
@@ -166,7 +166,7 @@ public class LevelTests : SceneTest
 	void timeOut ()
 	{
 		Host.Run (gm.maxTime + 1.5f);
-		Assert.True (gameover.activeSelf);
+		Assert.True (gameover.activeInHierarchy);
 	}
 
 	[Fact]
@@ -177,13 +177,13 @@ public class LevelTests : SceneTest
 		enter (rings [0], target);
 		enter (rings [1], target);
 		Host.Run (0.5f);
-		Assert.False (gm.scorePanel.activeSelf);
+		Assert.False (gm.scorePanel.activeInHierarchy);
 		Host.Run (0.2f);
 
-		Assert.True (gm.scorePanel.activeSelf);
+		Assert.True (gm.scorePanel.activeInHierarchy);
 		Assert.Equal ("Level 1", gm.levelText.text);
 		Assert.Equal ("2875", gm.scoreText.text);
-		Assert.True (gm.scoreStar2.activeSelf && gm.scoreStar3.activeSelf);
+		Assert.True (gm.scoreStar2.activeInHierarchy && gm.scoreStar3.activeInHierarchy);
 		Assert.Equal ("+143", GameObject.Find ("Bonus Text").GetComponent<Text> ().text);
 		Assert.Equal (143, StoreInventory.GetItemBalance ("currency_coin"));
 		Assert.Equal (2875, PlayerPrefs.GetInt ("Level1_highscore"));
@@ -205,8 +205,8 @@ public class LevelTests : SceneTest
 		enter (rings [1], target);
 		Host.Run (0.7f);
 		Assert.Equal (score, gm.scoreText.text);
-		Assert.Equal (stars > 1, gm.scoreStar2.activeSelf);
-		Assert.False (gm.scoreStar3.activeSelf);
+		Assert.Equal (stars > 1, gm.scoreStar2.activeInHierarchy);
+		Assert.False (gm.scoreStar3.activeInHierarchy);
 		Assert.Equal (stars, PlayerPrefs.GetInt ("Level1_stars"));
 	}
 
@@ -236,10 +236,10 @@ public class LevelTests : SceneTest
 		Host.Run (0.3f);
 		leave (rings [1], target);
 		Host.Run (1f);
-		Assert.False (gm.scorePanel.activeSelf);
+		Assert.False (gm.scorePanel.activeInHierarchy);
 		enter (rings [1], target);
 		Host.Run (0.7f);
-		Assert.True (gm.scorePanel.activeSelf);
+		Assert.True (gm.scorePanel.activeInHierarchy);
 	}
 
 	[Fact]
@@ -249,7 +249,7 @@ public class LevelTests : SceneTest
 		enter (rings [1], target);
 		enter (rings [2], hollow);
 		gm.pump (1);
-		Assert.True (GameObject.Find ("Right Particle").GetComponent<ParticleSystem> ().isPlaying);
+		Assert.True (Host.Playing (GameObject.Find ("Right Particle").GetComponent<ParticleSystem> ()));
 		Assert.True (speed (rings [0]) > speed (rings [1]) && speed (rings [1]) > 0);
 		Assert.Equal (Vector3.zero, velocity (rings [2]));
 		gm.pump (-1);
@@ -258,7 +258,7 @@ public class LevelTests : SceneTest
 		gm.pump (-1);
 		Assert.Equal (spent, velocity (rings [0]));
 		Assert.Equal (3, gm.TapCount);
-		Assert.True (GameObject.Find ("Left Particle").GetComponent<ParticleSystem> ().isPlaying);
+		Assert.True (Host.Playing (GameObject.Find ("Left Particle").GetComponent<ParticleSystem> ()));
 	}
 
 	[Fact]
@@ -271,10 +271,10 @@ public class LevelTests : SceneTest
 		Host.Run (15f);
 		Assert.Same (bar.lostStarSprite, bar.star3.sprite);
 		Assert.NotSame (bar.lostStarSprite, bar.star2.sprite);
-		Assert.True (bar.particle3.activeSelf && triggered (bar.transform.parent.gameObject, "loseStar1"));
+		Assert.True (bar.particle3.activeInHierarchy && triggered (bar.transform.parent.gameObject, "loseStar1"));
 		Host.Run (21f);
 		Assert.Same (bar.lostStarSprite, bar.star2.sprite);
-		Assert.True (bar.particle2.activeSelf && triggered (bar.transform.parent.gameObject, "loseStar2"));
+		Assert.True (bar.particle2.activeInHierarchy && triggered (bar.transform.parent.gameObject, "loseStar2"));
 		GameObject hurry = GameObject.Find ("HurryUp text");
 		Host.Run (13f);
 		Assert.False (triggered (hurry, "blink"));
@@ -285,9 +285,9 @@ public class LevelTests : SceneTest
 		Host.Run (9f);
 		Assert.Equal ("0:00", clock.text);
 		Assert.Single (Host.Triggers (hurry.GetComponent<Animator> ()));
-		Assert.False (gameover.activeSelf);
+		Assert.False (gameover.activeInHierarchy);
 		Host.Run (1f);
-		Assert.True (gameover.activeSelf && triggered (gameover, "show") && triggered (hurry, "stop"));
+		Assert.True (gameover.activeInHierarchy && triggered (gameover, "show") && triggered (hurry, "stop"));
 		Assert.Equal ("Time's up!", message.text);
 		Assert.Equal ("Rings left: 2. Get 15 more seconds?", offer.text);
 	}
@@ -303,14 +303,14 @@ public class LevelTests : SceneTest
 		if (cause == "hollow") enter (rings [0], hollow);
 		if (cause == "mine") enter (mines [0], rings [0].GetComponent<Collider> ());
 		Host.Run (lossDelay + 0.1f);
-		Assert.True (gameover.activeSelf);
+		Assert.True (gameover.activeInHierarchy);
 		Assert.Equal (text, message.text);
 		Assert.Equal (Vector3.zero, Physics.gravity);
-		Assert.Equal (cause == "black ring", offerPanel.activeSelf);
+		Assert.Equal (cause == "black ring", offerPanel.activeInHierarchy);
 		if (cause == "black ring") Assert.Equal ("Rings left: 2. Keep playing anyway?", offer.text);
 		Assert.Equal (cause != "mine", triggered (gameover, "show"));
 		if (cause == "mine") {
-			Assert.True (mines [0].explosion.activeSelf);
+			Assert.True (mines [0].explosion.activeInHierarchy);
 			Host.Run (1f);
 			Assert.True (triggered (gameover, "show"));
 		}
@@ -343,19 +343,19 @@ public class LevelTests : SceneTest
 		Host.Run (1f);
 		Host.PressKey (KeyCode.Escape);
 		Host.Frame ();
-		Assert.True (gm.pausePanel.activeSelf && !music.isPlaying && Time.timeScale < 0.001f);
+		Assert.True (gm.pausePanel.activeInHierarchy && !Host.Playing (music) && Time.timeScale < 0.001f);
 		Host.Run (3f);
 		gm.pump (1);
 		Assert.Equal ("0:59", clock.text);
 		Assert.Equal (Vector3.zero, velocity (rings [0]));
 		gm.resume ();
-		Assert.True (!gm.pausePanel.activeSelf && music.isPlaying && Time.timeScale == 1);
+		Assert.True (!gm.pausePanel.activeInHierarchy && Host.Playing (music) && Time.timeScale == 1);
 		Host.Run (1f);
 		Assert.Equal ("0:58", clock.text);
 		enter (rings [0], hollow);
 		Host.PressKey (KeyCode.Escape);
 		Host.Frame ();
-		Assert.False (gm.pausePanel.activeSelf);
+		Assert.False (gm.pausePanel.activeInHierarchy);
 	}
 
 	[Fact]
@@ -367,7 +367,7 @@ public class LevelTests : SceneTest
 		buyGems.continueByGem ();
 		Assert.Equal ("0:15", clock.text);
 		Assert.Equal (0, StoreInventory.GetItemBalance ("currency_gem"));
-		Assert.True (triggered (gameover, "hide") && buyGems.useGemButton.activeSelf && !buyGems.notEnoughButton.activeSelf);
+		Assert.True (triggered (gameover, "hide") && buyGems.useGemButton.activeInHierarchy && !buyGems.notEnoughButton.activeInHierarchy);
 		Host.Run (1f);
 		Assert.Equal ("0:14", clock.text);
 	}
@@ -380,20 +380,20 @@ public class LevelTests : SceneTest
 		Host.Run (0.5f);
 		leave (rings [2], target);
 		Host.Run (1f);
-		Assert.False (gameover.activeSelf);
+		Assert.False (gameover.activeInHierarchy);
 		enter (rings [2], target);
 		Host.Run (1.1f);
 		buyGems.continueByGem ();
-		Assert.True (buyGems.notEnoughButton.activeSelf && !buyGems.useGemButton.activeSelf);
+		Assert.True (buyGems.notEnoughButton.activeInHierarchy && !buyGems.useGemButton.activeInHierarchy);
 		Assert.False (triggered (gameover, "hide"));
 		StoreInventory.GiveItem ("currency_gem", 2);
 		buyGems.continueByGem ();
 		Assert.Equal (1, StoreInventory.GetItemBalance ("currency_gem"));
-		Assert.True (triggered (gameover, "hide") && buyGems.useGemButton.activeSelf && !buyGems.notEnoughButton.activeSelf);
+		Assert.True (triggered (gameover, "hide") && buyGems.useGemButton.activeInHierarchy && !buyGems.notEnoughButton.activeInHierarchy);
 		enter (rings [0], target);
 		enter (rings [1], target);
 		Host.Run (0.7f);
-		Assert.True (gm.scorePanel.activeSelf);
+		Assert.True (gm.scorePanel.activeInHierarchy);
 	}
 
 	[Fact]
@@ -411,6 +411,9 @@ public class LevelTests : SceneTest
 		Assert.True (triggered (gameover, "hide"));
 		Assert.Equal ("0:15", clock.text);
 		Assert.False (InitializeFyber.isVideoAvailable ());
+		// A shown video is used up: another continue needs a new request.
+		buyGems.continueByVideo ();
+		Assert.Single (Host.Triggers (gameover.GetComponent<Animator> ()), "hide");
 	}
 
 	[Fact]
@@ -575,7 +578,7 @@ public class LevelTests : SceneTest
 		press (typeof (UseRemoveMine));
 		Assert.Equal (1, PlayerPrefs.GetInt (Powerups.REMOVE_MINE));
 		Assert.Equal (1, StoreInventory.GetItemBalance ("soomla_remove_mine"));
-		Assert.True (mines.All (m => m.aim.activeSelf));
+		Assert.True (mines.All (m => m.aim.activeInHierarchy));
 		Assert.False (opener.interactable);
 		Host.PointerDown (screen (0, -4));
 		Host.Frame ();
@@ -587,7 +590,7 @@ public class LevelTests : SceneTest
 		Host.PointerUp ();
 		Host.Frame ();
 		Assert.True (mines [0] == null);
-		Assert.False (mines [1].aim.activeSelf);
+		Assert.False (mines [1].aim.activeInHierarchy);
 		Assert.True (opener.interactable);
 		Host.PointerDown (screen (2, 3));
 		Host.Frame ();
@@ -602,7 +605,7 @@ public class LevelTests : SceneTest
 		StoreInventory.GiveItem ("soomla_remove_mine", 1);
 		press (typeof (UseRemoveMine));
 		Assert.Equal (1, StoreInventory.GetItemBalance ("soomla_remove_mine"));
-		Assert.False (mines [0].aim.activeSelf);
+		Assert.False (mines [0].aim.activeInHierarchy);
 		Assert.True (opener.interactable);
 	}
 }

@@ -85,11 +85,11 @@ public class MapTests : SceneTest
 		MapManager m = map ();
 		Host.Frame ();
 		Assert.Equal ("3/180", m.starsText.text);
-		Assert.True (m.collectStar.activeSelf);
+		Assert.True (m.collectStar.activeInHierarchy);
 		Assert.Equal ("+2", m.collectStarText.text);
 		Host.Run (1.5f);
 		Assert.Equal ("5/180", m.starsText.text);
-		Assert.True (m.collectParticle.activeSelf);
+		Assert.True (m.collectParticle.activeInHierarchy);
 		Assert.Equal (5, PlayerPrefs.GetInt ("starsCollected"));
 		// No total stored yet: the whole total at once.
 		PlayerPrefs.DeleteKey ("starsCollected");
@@ -112,11 +112,11 @@ public class MapTests : SceneTest
 		for (int stars = 0; stars <= 3; stars++) {
 			LevelDetails d = icons [stars];
 			Assert.Equal (new[] { 0, 1, 2 }.Select (i => i < stars), new[] { d.star1, d.star2, d.star3 }.Select (i => i.sprite == d.goldStar));
-			Assert.True (d.star3.gameObject.activeSelf && d.star3.sprite != null);
-			Assert.Equal ((stars > 0, false, true), (d.ring.activeSelf, d.levelLocked.GetComponent<Image> ().enabled, d.GetComponent<Image> ().enabled));
+			Assert.True (d.star3.gameObject.activeInHierarchy && d.star3.sprite != null);
+			Assert.Equal ((stars > 0, false, true), (d.ring.activeInHierarchy, d.levelLocked.GetComponent<Image> ().enabled, d.GetComponent<Image> ().enabled));
 		}
 		LevelDetails locked = icons [4];
-		Assert.Equal ((false, true, false), (locked.star1.gameObject.activeSelf, locked.levelLocked.GetComponent<Image> ().enabled, locked.GetComponent<Image> ().enabled));
+		Assert.Equal ((false, true, false), (locked.star1.gameObject.activeInHierarchy, locked.levelLocked.GetComponent<Image> ().enabled, locked.GetComponent<Image> ().enabled));
 	}
 
 	[Fact]
@@ -134,7 +134,7 @@ public class MapTests : SceneTest
 		hearts (4, 421);
 		Host.Run (2f);
 		Assert.Equal ("5", m.lives.text);
-		Assert.False (m.newLifeTime.transform.parent.gameObject.activeSelf);
+		Assert.False (m.newLifeTime.transform.parent.gameObject.activeInHierarchy);
 	}
 
 	[Fact]
@@ -144,17 +144,17 @@ public class MapTests : SceneTest
 		MapManager m = map ();
 		Host.Frame ();
 		Assert.Equal ("1h 59m", m.newLifeTime.text);
-		Assert.True (m.infinityIcon.gameObject.activeSelf);
-		Assert.False (m.lives.gameObject.activeSelf);
+		Assert.True (m.infinityIcon.gameObject.activeInHierarchy);
+		Assert.False (m.lives.gameObject.activeInHierarchy);
 		// Three seconds left: minutes and seconds, then the hearts come back.
 		SaveLoad.hearts.infinitHeartTime = DateTime.Now.AddHours (-2).AddSeconds (3.5);
 		Host.Run (1.1f);
 		Assert.Matches ("^0:0[23]$", m.newLifeTime.text);
 		SaveLoad.hearts.infinitHeartTime = DateTime.Now.AddHours (-2).AddSeconds (0.5);
 		Host.Run (1.1f);
-		Assert.False (m.infinityIcon.gameObject.activeSelf);
-		Assert.True (m.lives.gameObject.activeSelf);
-		Assert.False (m.newLifeTime.transform.parent.gameObject.activeSelf);
+		Assert.False (m.infinityIcon.gameObject.activeInHierarchy);
+		Assert.True (m.lives.gameObject.activeInHierarchy);
+		Assert.False (m.newLifeTime.transform.parent.gameObject.activeInHierarchy);
 		// Over before the map opens: ended there.
 		SaveLoad.hearts.infinitHeartTime = DateTime.Now.AddHours (-3);
 		m.initMap ();
@@ -172,8 +172,8 @@ public class MapTests : SceneTest
 			m.levelSelectGuide.SetActive (false);
 			m.ratePanel.SetActive (false);
 			if (session == 2) Host.Frame (); else m.initMap ();
-			Assert.Equal (guide, m.levelSelectGuide.activeSelf);
-			Assert.Equal (rate, m.ratePanel.activeSelf);
+			Assert.Equal (guide, m.levelSelectGuide.activeInHierarchy);
+			Assert.Equal (rate, m.ratePanel.activeInHierarchy);
 		}
 		m.rateRingMania ();
 		Assert.Equal (0, PlayerPrefs.GetInt ("showRateRingMania"));
@@ -195,10 +195,10 @@ public class MapTests : SceneTest
 			if (c.noAds) StoreInventory.GiveItem ("soomla_no_ads", 1);
 			MapManager m = map ();
 			Host.Frame ();
-			Assert.Equal (c.offered, m.starterPackPanel.activeSelf);
+			Assert.Equal (c.offered, m.starterPackPanel.activeInHierarchy);
 			m.starterPackPanel.SetActive (false);
 			m.initMap ();
-			Assert.False (m.starterPackPanel.activeSelf);
+			Assert.False (m.starterPackPanel.activeInHierarchy);
 		}
 	}
 
@@ -241,7 +241,7 @@ public class MapTests : SceneTest
 		Host.Run (1.5f);
 		Assert.Equal ("scroll map", SceneManager.GetActiveScene ().name);
 		panel.hide ();
-		Assert.False (panel.gameObject.activeSelf);
+		Assert.False (panel.gameObject.activeInHierarchy);
 		Host.PressKey (KeyCode.Escape);
 		Host.Run (1.5f);
 		Assert.Equal ("Main", SceneManager.GetActiveScene ().name);
@@ -251,7 +251,7 @@ public class MapTests : SceneTest
 	public void theBazaarBuildHidesItsTogglesAndRunsNoHeartClock ()
 	{
 		VersionCheck.bazaarRelease = true;
-		Assert.False (obj ("Toggle").AddComponent<PariToggle> ().gameObject.activeSelf);
+		Assert.False (obj ("Toggle").AddComponent<PariToggle> ().gameObject.activeInHierarchy);
 		hearts (3, 100);
 		MapManager m = map ();
 		Host.Run (2f);
@@ -313,7 +313,7 @@ public class MapTests : SceneTest
 		SelectPowerupItem[] row = Object.FindObjectsOfType<SelectPowerupItem> ();
 		Assert.Equal (7, row.Length);
 		Assert.Equal (840, layout.GetComponent<RectTransform> ().sizeDelta.x);
-		Assert.False (layout.addGuideText.gameObject.activeSelf);
+		Assert.False (layout.addGuideText.gameObject.activeInHierarchy);
 		for (int i = 0; i < 7; i++) {
 			Assert.Equal (i * 120f, row [i].transform.localPosition.x);
 			Assert.Equal ((i + 1).ToString (), row [i].availableItemsText.text);
@@ -326,7 +326,7 @@ public class MapTests : SceneTest
 		layout = inventory ();
 		Host.Frame ();
 		Assert.Empty (Object.FindObjectsOfType<SelectPowerupItem> ());
-		Assert.True (layout.addGuideText.gameObject.activeSelf);
+		Assert.True (layout.addGuideText.gameObject.activeInHierarchy);
 	}
 
 	[Fact]
@@ -378,7 +378,7 @@ public class MapTests : SceneTest
 		chosen [1].removeItem ();
 		chosen [2].removeItem ();
 		chosen [2].removeItem ();
-		Assert.True (selected.selectGuideText.gameObject.activeSelf);
+		Assert.True (selected.selectGuideText.gameObject.activeInHierarchy);
 		Assert.Equal (0, PlayerPrefs.GetInt (Powerups.STOP_BLACK_RINGS) + PlayerPrefs.GetInt (Powerups.STOP_PUMPS));
 	}
 
@@ -398,8 +398,8 @@ public class MapTests : SceneTest
 		MapManager m = map ();
 		Host.Frame ();
 		Assert.Equal (0.25f, m.scrollView.horizontalNormalizedPosition, 3);
-		Assert.True (m.detailsPanel.activeSelf);
-		Assert.False (m.inventoryPanel.activeSelf);
+		Assert.True (m.detailsPanel.activeInHierarchy);
+		Assert.False (m.inventoryPanel.activeInHierarchy);
 		Assert.Equal ("Level1", DetailsPanel.levelNameString);
 		Assert.False (MapManager.initLevel);
 		// The next level after level 4, opened once the new stars have been counted.
@@ -411,13 +411,13 @@ public class MapTests : SceneTest
 		lastPlayed (4);
 		m = map ();
 		Host.Run (1.5f);
-		Assert.False (m.inventoryPanel.activeSelf);
+		Assert.False (m.inventoryPanel.activeInHierarchy);
 		Host.Run (0.1f);
-		Assert.True (m.inventoryPanel.activeSelf);
-		Assert.False (m.detailsPanel.activeSelf);
+		Assert.True (m.inventoryPanel.activeInHierarchy);
+		Assert.False (m.detailsPanel.activeInHierarchy);
 		Assert.Equal ("Level5", DetailsPanel.levelNameString);
 		Assert.False (MapManager.initLevel || MapManager.initNextLevel);
-		Assert.True (m.itemUnlockPanel.activeSelf);
+		Assert.True (m.itemUnlockPanel.activeInHierarchy);
 		Assert.Equal (LanguageManager.languageClass.getString ("dragPowerup"), m.itemUnlockPanel.GetComponent<UnlockItemPanel> ().itemNameText.text);
 		Assert.Equal (0, PlayerPrefs.GetInt ("isItemUnlocked"));
 	}
@@ -443,7 +443,7 @@ public class MapTests : SceneTest
 		details.show ("Level7");
 		details.play ();
 		Host.Run (1f);
-		Assert.True (details.warningPanel.activeSelf);
+		Assert.True (details.warningPanel.activeInHierarchy);
 		Assert.Equal ("scroll map", SceneManager.GetActiveScene ().name);
 		Assert.Equal (0, SaveLoad.hearts.heartsLeft);
 	}
@@ -522,7 +522,7 @@ public class MapTests : SceneTest
 		pack.priceText = label ("Price", pack.gameObject);
 		Host.Frame ();
 		Host.Frame ();
-		Assert.True (m.starterPackPanel.activeSelf);
+		Assert.True (m.starterPackPanel.activeInHierarchy);
 		Assert.Equal ("$4.99", pack.priceText.text);
 		SoomlaStore.MarketPays = true;
 		pack.buyStarterPack ();
@@ -532,10 +532,10 @@ public class MapTests : SceneTest
 		Assert.True (SaveLoad.hearts.isInfinit);
 		Assert.Equal (24, SaveLoad.hearts.infinitDuration);
 		Assert.Equal ("23h 59m", m.newLifeTime.text);
-		Assert.True (m.infinityIcon.gameObject.activeSelf);
-		Assert.False (m.lives.gameObject.activeSelf || wait.activeSelf);
+		Assert.True (m.infinityIcon.gameObject.activeInHierarchy);
+		Assert.False (m.lives.gameObject.activeInHierarchy || wait.activeInHierarchy);
 		Assert.Contains ("hide", Host.Triggers (m.starterPackPanel.GetComponent<Animator> ()));
-		Assert.True (m.starterPackSuccessPanel.activeSelf);
+		Assert.True (m.starterPackSuccessPanel.activeInHierarchy);
 	}
 
 	[Fact]
@@ -551,6 +551,6 @@ public class MapTests : SceneTest
 		Assert.Equal (5000, StoreInventory.GetItemBalance ("currency_coin"));
 		Assert.True (SaveLoad.hearts.isInfinit);
 		Assert.Equal (24, SaveLoad.hearts.infinitDuration);
-		Assert.True (m.infinityIcon.gameObject.activeSelf && m.starterPackSuccessPanel.activeSelf);
+		Assert.True (m.infinityIcon.gameObject.activeInHierarchy && m.starterPackSuccessPanel.activeInHierarchy);
 	}
 }

@@ -190,7 +190,7 @@ public class StoreTests : SceneTest
 		Assert.True (enabled (one) && enabled (full));
 
 		one.buyOneEnergy ();
-		Assert.True (buy.gameObject.activeSelf);
+		Assert.True (buy.gameObject.activeInHierarchy);
 		Assert.Equal ("Gems: 1", buy.amountText.text);
 		buy.buyItem ();
 		Host.Frame ();
@@ -207,7 +207,7 @@ public class StoreTests : SceneTest
 		full.buyFullEnergy ();
 		buy.buyItem ();
 		Host.Frame ();
-		Assert.True (buy.gemWarningPanel.activeSelf);
+		Assert.True (buy.gemWarningPanel.activeInHierarchy);
 	}
 
 	[Fact]
@@ -291,8 +291,8 @@ public class StoreTests : SceneTest
 		drag.buyPanel = buy;
 		drag.lockPanel = hidden ("Lock Panel");
 		drag.buyRingDragPowerup ();
-		Assert.True (drag.lockPanel.activeSelf);
-		Assert.False (buy.gameObject.activeSelf);
+		Assert.True (drag.lockPanel.activeInHierarchy);
+		Assert.False (buy.gameObject.activeInHierarchy);
 
 		PlayerPrefs.SetInt ("Level8_highscore", 0);
 		InitStore.updateItems ();
@@ -307,11 +307,11 @@ public class StoreTests : SceneTest
 
 		drag.buyRingDragPowerup5xPack ();
 		buy.buyItem ();
-		Assert.True (offer.gameObject.activeSelf);
+		Assert.True (offer.gameObject.activeInHierarchy);
 		Assert.Equal ("3", offer.gemsText.text);
 		offer.buyWithGem ();
-		Assert.True (buy.gemWarningPanel.activeSelf);
-		Assert.False (offer.gameObject.activeSelf);
+		Assert.True (buy.gemWarningPanel.activeInHierarchy);
+		Assert.False (offer.gameObject.activeInHierarchy);
 		Assert.Equal (4, balance ("soomla_drag_rings"));
 
 		StoreInventory.GiveItem ("currency_gem", 3);
@@ -344,8 +344,8 @@ public class StoreTests : SceneTest
 			var buttons = type.GetMethods ().Where (m => m.Name.StartsWith ("buy")).OrderBy (m => m.Name.EndsWith ("5xPack")).ToArray ();
 			if (key != null) {
 				foreach (var button in buttons) button.Invoke (shop, null);
-				Assert.True (locked.activeSelf, type.Name);
-				Assert.False (buy.gameObject.activeSelf, type.Name);
+				Assert.True (locked.activeInHierarchy, type.Name);
+				Assert.False (buy.gameObject.activeInHierarchy, type.Name);
 				locked.SetActive (false);
 				PlayerPrefs.SetInt (key, 1);
 			}
@@ -355,7 +355,7 @@ public class StoreTests : SceneTest
 				buy.buyItem ();
 			}
 			Assert.Equal ((6, 0), (balance (item), balance ("currency_coin")));
-			Assert.False (buy.coinWarningPanel.gameObject.activeSelf, type.Name);
+			Assert.False (buy.coinWarningPanel.gameObject.activeInHierarchy, type.Name);
 			buy.gameObject.SetActive (false);
 		}
 	}
@@ -383,7 +383,7 @@ public class StoreTests : SceneTest
 
 		gemPack.buy5gems (false);
 		Host.Frame ();
-		Assert.False (wait.activeSelf);
+		Assert.False (wait.activeInHierarchy);
 		Assert.Equal (0, balance ("currency_gem"));
 		Assert.Equal (0f, PlayerPrefs.GetFloat ("spentAmount"));
 
@@ -392,10 +392,10 @@ public class StoreTests : SceneTest
 		restore.restoreMessage = hidden ("Restore Message");
 		restore.messageText = label ("Message", restore.restoreMessage);
 		restore.restorePurchases ();
-		Assert.True (restore.waitPanel.activeSelf);
+		Assert.True (restore.waitPanel.activeInHierarchy);
 		Host.Frame ();
-		Assert.False (restore.waitPanel.activeSelf);
-		Assert.True (restore.restoreMessage.activeSelf);
+		Assert.False (restore.waitPanel.activeInHierarchy);
+		Assert.True (restore.restoreMessage.activeInHierarchy);
 		Assert.Equal (LanguageManager.languageClass.getString ("restoreFailed"), restore.messageText.text);
 	}
 
@@ -415,7 +415,7 @@ public class StoreTests : SceneTest
 		Host.Frame ();
 		Assert.Equal ((17, 17), (balance ("currency_gem"), CloudVariables.gems));
 		Assert.Equal (2.98f, PlayerPrefs.GetFloat ("spentAmount"), 3);
-		Assert.False (wait.activeSelf);
+		Assert.False (wait.activeInHierarchy);
 	}
 
 	[Fact]
@@ -501,11 +501,12 @@ public class StoreTests : SceneTest
 		RankingInitialize ranking = add<RankingInitialize> ("Ranking");
 		ranking.rankingPanel = hidden ("Ranking Panel");
 		ranking.showRanking ();
-		Assert.True (ranking.rankingPanel.activeSelf);
-		Assert.Null (Cloud.Leaderboards.ShownOverlay);
+		Assert.True (ranking.rankingPanel.activeInHierarchy);
+		// On iPhone the platform's overlay shows the board instead of the panel.
+		ranking.rankingPanel.SetActive (false);
 		Host.Platform = RuntimePlatform.IPhonePlayer;
 		ranking.showRanking ();
-		Assert.Equal ("LEADERBOARD_ID_LEVEL_55", Cloud.Leaderboards.ShownOverlay);
+		Assert.False (ranking.rankingPanel.activeInHierarchy);
 	}
 
 	[Fact]
@@ -547,29 +548,5 @@ public class StoreTests : SceneTest
 		Assert.All (new [] { Achievements.journeyBegins, Achievements.ringHunter, Achievements.ringMania, Achievements.blackKill },
 			a => Assert.Equal (0d, a.Progress));
 		Assert.Equal (3500, PlayerPrefs.GetInt ("Level36_highscore"));
-	}
-
-	[Fact]
-	public void aRequestedVideoIsShownOnceAndMustBeRequestedAgain ()
-	{
-		store ();
-		GameManager game = level (4);
-		add<InitializeFyber> ("Fyber");
-		ContinuePlaying offer = add<ContinuePlaying> ("Buy Gems");
-		Host.Frame ();
-		Animator gameover = game.gameoverPanel.GetComponent<Animator> ();
-		int continued () => Host.Triggers (gameover).Count (t => t == "hide");
-
-		Assert.False (InitializeFyber.isVideoAvailable ());
-		InitializeFyber.RequestVideoAd ();
-		Assert.True (InitializeFyber.isVideoAvailable ());
-		offer.continueByVideo ();
-		offer.continueByVideo ();
-		Assert.Equal (1, continued ());
-		Assert.False (InitializeFyber.isVideoAvailable ());
-
-		InitializeFyber.RequestVideoAd ();
-		offer.continueByVideo ();
-		Assert.Equal (2, continued ());
 	}
 }

@@ -99,9 +99,6 @@ namespace Trollpants.CloudOnce {
 				get { return scores; }
 			}
 
-			// Host side: the leaderboard id whose overlay was shown last.
-			public static string ShownOverlay { get; private set; }
-
 			public static void SubmitScore (string leaderboardId, long score, Action<bool> onComplete) {
 				long best;
 				if (!scores.TryGetValue (leaderboardId, out best) || score > best) {
@@ -111,12 +108,11 @@ namespace Trollpants.CloudOnce {
 			}
 
 			public static void ShowOverlay (string leaderboardId) {
-				ShownOverlay = leaderboardId;
+				UnityEngine.Debug.Log ("Leaderboard overlay: " + leaderboardId);
 			}
 
 			internal static void Reset () {
 				scores.Clear ();
-				ShownOverlay = null;
 			}
 		}
 	}

@@ -125,7 +125,7 @@ namespace UnityEngine
 			invokes.Add (new Pending { target = target, method = method, due = time + delay, rate = rate });
 
 		internal static void CancelInvoke (MonoBehaviour target, string method) =>
-			invokes.RemoveAll (p => ReferenceEquals (p.target, target) && (method == null || p.method == method));
+			invokes.RemoveAll (p => ReferenceEquals (p.target, target) && p.method == method);
 
 		// Runs to the first yield at once; then resumes once a frame (a yielded WWW first finishes its request).
 		internal static void StartCoroutine (MonoBehaviour owner, IEnumerator body)

@@ -94,5 +94,12 @@ namespace UnityEngine
 
 		// The state GetCurrentAnimatorStateInfo(0).IsName answers for.
 		public static void SetAnimatorState (Animator animator, string state) => animator.state = state;
+
+		// The velocity the forces have given the body.
+		public static Vector3 Velocity (Rigidbody body) => body.velocity;
+
+		// Whether Play (or a source's PlayOneShot) was called and, for a source, not paused since.
+		public static bool Playing (ParticleSystem particles) => particles.isPlaying;
+		public static bool Playing (AudioSource source) => source.isPlaying;
 	}
 }

@@ -104,8 +104,5 @@ namespace UnityEngine
 		internal static System.Random generator = new System.Random (0);
 
 		public static float Range (float min, float max) => min + (float)generator.NextDouble () * (max - min);
-
-		// The maximum is excluded, as in Unity.
-		public static int Range (int min, int max) => max > min ? generator.Next (min, max) : min;
 	}
 }

@@ -4,13 +4,14 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum TransparencySortMode { Default, Orthographic }
+	public enum TransparencySortMode { Orthographic = 1 }
 
-	// An orthographic camera looking along +z.
+	// An orthographic camera looking along +z, of size 5 (half the view's height in world units).
 	public class Camera : Behaviour
 	{
+		const float orthographicSize = 5f;
+
 		public TransparencySortMode transparencySortMode;
-		public float orthographicSize = 5f;
 
 		// The enabled camera on the first active object tagged "MainCamera".
 		public static Camera main => Engine.objects.Where (g => g.tag == "MainCamera" && g.activeInHierarchy)
@@ -47,7 +48,7 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
+		internal bool isPlaying;
 
 		public void Play () => isPlaying = true;
 	}
@@ -56,7 +57,7 @@ namespace UnityEngine
 	{
 		public float volume = 1f, pitch = 1f;
 
-		public bool isPlaying { get; private set; }
+		internal bool isPlaying;
 
 		// A disabled source does not play, as in Unity.
 		public void Play () => isPlaying |= enabled;

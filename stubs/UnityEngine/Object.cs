@@ -9,11 +9,10 @@ namespace UnityEngine
 	public class Object
 	{
 		internal bool destroyed;
-		string objectName;
 
-		public virtual string name { get => objectName; set => objectName = value; }
+		public string name { get; internal set; }
 
-		// As in Unity, a destroyed object equals null and is false.
+		// As in Unity, a destroyed object equals null.
 		public static bool operator == (Object a, Object b)
 		{
 			if (a is null) return b is null || b.destroyed;
@@ -21,7 +20,6 @@ namespace UnityEngine
 			return ReferenceEquals (a, b);
 		}
 		public static bool operator != (Object a, Object b) => !(a == b);
-		public static implicit operator bool (Object o) => o != null;
 		public override bool Equals (object other) => other is Object o ? this == o : other == null && destroyed;
 		public override int GetHashCode () => base.GetHashCode ();
 
@@ -63,8 +61,6 @@ namespace UnityEngine
 			Attach (new Transform ());
 			Engine.objects.Add (this);
 		}
-
-		public bool activeSelf => active;
 
 		public bool activeInHierarchy => !destroyed && active && (transform.parentTransform == null || transform.parentTransform.gameObject.activeInHierarchy);
 
@@ -139,8 +135,7 @@ namespace UnityEngine
 
 		public GameObject gameObject => owner;
 		public Transform transform => owner.transform;
-		public override string name { get => owner.name; set => owner.name = value; }
-		public string tag { get => owner.tag; set => owner.tag = value; }
+		public string tag => owner.tag;
 		public T GetComponent<T> () => owner.GetComponent<T> ();
 		public T GetComponentInChildren<T> () => owner.GetComponentInChildren<T> ();
 
@@ -158,7 +153,6 @@ namespace UnityEngine
 
 		public void Invoke (string methodName, float time) => Engine.AddInvoke (this, methodName, time, 0f);
 		public void InvokeRepeating (string methodName, float time, float repeatRate) => Engine.AddInvoke (this, methodName, time, repeatRate);
-		public void CancelInvoke () => Engine.CancelInvoke (this, null);
 		public void CancelInvoke (string methodName) => Engine.CancelInvoke (this, methodName);
 		public void StartCoroutine (IEnumerator routine) => Engine.StartCoroutine (this, routine);
 		public static void print (object message) => Debug.Log (message);
@@ -201,10 +195,7 @@ namespace UnityEngine
 		public Vector2 sizeDelta;
 
 		// With centred anchors the anchored position is the local position's x and y.
-		public Vector2 anchoredPosition {
-			get => new Vector2 (localPosition.x, localPosition.y);
-			set => localPosition = new Vector3 (value.x, value.y, localPosition.z);
-		}
+		public Vector2 anchoredPosition => new Vector2 (localPosition.x, localPosition.y);
 
 		// With anchors together the rect's size is sizeDelta.
 		public Rect rect => new Rect (sizeDelta.x, sizeDelta.y);

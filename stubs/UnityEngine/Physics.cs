@@ -9,17 +9,14 @@ namespace UnityEngine
 
 		public static Vector3 gravity = new Vector3 (0, -9.81f, 0);
 
-		public static void IgnoreLayerCollision (int layer1, int layer2, bool ignore = true)
-		{
-			var pair = (System.Math.Min (layer1, layer2), System.Math.Max (layer1, layer2));
-			if (ignore) ignored.Add (pair); else ignored.Remove (pair);
-		}
+		public static void IgnoreLayerCollision (int layer1, int layer2) =>
+			ignored.Add ((System.Math.Min (layer1, layer2), System.Math.Max (layer1, layer2)));
 	}
 
 	// Forces change the velocity at once, as one impulse on a body of mass 1.
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity;
+		internal Vector3 velocity;
 		public bool useGravity = true;
 
 		// Pushes away from the centre, fading to nothing at the radius.

@@ -118,9 +118,9 @@ namespace UnityEngine
 			}
 		}
 
-		public static int GetInt (string key, int defaultValue = 0) => Get (key, 'i') is string s ? int.Parse (s) : defaultValue;
-		public static float GetFloat (string key, float defaultValue = 0f) => Get (key, 'f') is string s ? float.Parse (s, CultureInfo.InvariantCulture) : defaultValue;
-		public static string GetString (string key, string defaultValue = "") => Get (key, 's') ?? defaultValue;
+		public static int GetInt (string key) => Get (key, 'i') is string s ? int.Parse (s) : 0;
+		public static float GetFloat (string key) => Get (key, 'f') is string s ? float.Parse (s, CultureInfo.InvariantCulture) : 0f;
+		public static string GetString (string key) => Get (key, 's') ?? "";
 		public static void SetInt (string key, int value) => Change (v => v[key] = "i:" + value.ToString (CultureInfo.InvariantCulture));
 		public static void SetFloat (string key, float value) => Change (v => v[key] = "f:" + value.ToString ("R", CultureInfo.InvariantCulture));
 		public static void SetString (string key, string value) => Change (v => v[key] = "s:" + value);
