@@ -221,13 +221,9 @@ public class LaunchTests : SceneTest
 	{
 		Host.Reset (dataFolder);
 		Host.SetScene ("Level1");
-		GameObject camera = obj ("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera> ();
+		add<Camera> ("Main Camera").gameObject.tag = "MainCamera";
 		add<Image> ("ProgressBar").gameObject.AddComponent<ProgressBar> ();
 		AudioSource sound = add<AudioSource> ("SoundManager");
-		obj ("Left Particle");
-		obj ("Right Particle");
 		GameManager game = add<GameManager> ("GameManager");
 		game.leftWall = obj ("Left Wall");
 		game.rightWall = obj ("Right Wall");

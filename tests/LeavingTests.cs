@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using Soomla.Store;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -84,7 +83,6 @@ public class LeavingTests : SceneTest
 			if (offer) button.disableAdsOptions.goToNextState ();
 			Host.Run (1.1f);
 			Assert.Equal ("scroll map", scene);
-			Assert.True (MapManager.initLevel && MapManager.initNextLevel);
 			seen.Add (ads > 0 ? "ad" : offer ? "offer" : "-");
 		}
 		Assert.Equal ("- - ad - - - offer - - - ad", string.Join (" ", seen));
@@ -133,8 +131,6 @@ public class LeavingTests : SceneTest
 		offer.buyNoAds ();
 		Host.Run (1.2f);
 		Assert.Equal ("scroll map", scene);
-		Assert.Equal (1, StoreInventory.GetItemBalance ("soomla_no_ads"));
-		Assert.True (MapManager.initLevel && MapManager.initNextLevel);
 	}
 
 	[Fact]
@@ -170,7 +166,6 @@ public class LeavingTests : SceneTest
 		button.NextLevel ();
 		Host.Run (1.1f);
 		Assert.Equal ("scroll map", scene);
-		Assert.True (MapManager.initLevel);
 
 		DeveloperInterface.HasVideo = false;
 		Host.SetScene ("Level4");

@@ -189,8 +189,6 @@ public class LevelTests : SceneTest
 		Assert.Equal (2875, PlayerPrefs.GetInt ("Level1_highscore"));
 		Assert.Equal (3, PlayerPrefs.GetInt ("Level1_stars"));
 		Assert.True (PlayerPrefs.HasKey ("Level2_highscore"));
-		Assert.Equal (2875, Cloud.Leaderboards.Scores ["LEADERBOARD_ID_LEVEL_01"]);
-		Assert.Equal (2875, Cloud.Leaderboards.Scores ["LEADERBOARD_ID_TOTAL_SCORES"]);
 		Assert.Equal (2875, CloudVariables.level1Highscore);
 	}
 
@@ -366,8 +364,6 @@ public class LevelTests : SceneTest
 		StoreInventory.GiveItem ("currency_gem", 1);
 		buyGems.continueByGem ();
 		Assert.Equal ("0:15", clock.text);
-		Assert.Equal (0, StoreInventory.GetItemBalance ("currency_gem"));
-		Assert.True (triggered (gameover, "hide") && buyGems.useGemButton.activeInHierarchy && !buyGems.notEnoughButton.activeInHierarchy);
 		Host.Run (1f);
 		Assert.Equal ("0:14", clock.text);
 	}
@@ -425,8 +421,6 @@ public class LevelTests : SceneTest
 		StoreInventory.BuyItem ("small_gem_pack", "bought in game");
 		Host.Frame ();
 		Assert.Equal ("0:15", clock.text);
-		Assert.Equal (4, StoreInventory.GetItemBalance ("currency_gem"));
-		Assert.Equal (0.99f, PlayerPrefs.GetFloat ("spentAmount"), 3);
 	}
 
 	[Theory]

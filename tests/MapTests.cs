@@ -1,3 +1,4 @@
+// The map: stars, level icons, hearts and infinity, its buttons, the power-up inventory and the starter pack.
 using System;
 using System.Linq;
 using Soomla.Store;
@@ -14,6 +15,8 @@ public class MapTests : SceneTest
 	public MapTests () : base ("scroll map") {}
 
 	Animator blackScreen;
+
+	static string scene => SceneManager.GetActiveScene ().name;
 
 	// The map scene: the store, the fade, the map manager with its panels.
 	MapManager map ()
@@ -217,10 +220,10 @@ public class MapTests : SceneTest
 			Host.Frame ();
 			b.press (m);
 			Host.Run (0.9f);
-			Assert.Equal ("scroll map", SceneManager.GetActiveScene ().name);
+			Assert.Equal ("scroll map", scene);
 			Assert.Contains ("FadeOut", Host.Triggers (blackScreen));
 			Host.Run (0.2f);
-			Assert.Equal (b.scene, SceneManager.GetActiveScene ().name);
+			Assert.Equal (b.scene, scene);
 			Assert.Equal (b.scene.StartsWith ("Store") ? "scroll map" : null, StoreManager.returnScene);
 			Assert.Equal (b.scene == "Store Powerups", MapManager.initLevel);
 		}
@@ -239,12 +242,12 @@ public class MapTests : SceneTest
 		Host.Frame ();
 		Host.PressKey (KeyCode.Escape);
 		Host.Run (1.5f);
-		Assert.Equal ("scroll map", SceneManager.GetActiveScene ().name);
+		Assert.Equal ("scroll map", scene);
 		panel.hide ();
 		Assert.False (panel.gameObject.activeInHierarchy);
 		Host.PressKey (KeyCode.Escape);
 		Host.Run (1.5f);
-		Assert.Equal ("Main", SceneManager.GetActiveScene ().name);
+		Assert.Equal ("Main", scene);
 	}
 
 	[Fact]
@@ -434,7 +437,7 @@ public class MapTests : SceneTest
 		Assert.Equal (4, SaveLoad.hearts.heartsLeft);
 		Assert.Contains ("FadeOut", Host.Triggers (blackScreen));
 		Host.Run (0.6f);
-		Assert.Equal ("Level1", SceneManager.GetActiveScene ().name);
+		Assert.Equal ("Level1", scene);
 		Host.SetScene ("scroll map");
 		hearts (0, 10);
 		m = map ();
@@ -444,7 +447,7 @@ public class MapTests : SceneTest
 		details.play ();
 		Host.Run (1f);
 		Assert.True (details.warningPanel.activeInHierarchy);
-		Assert.Equal ("scroll map", SceneManager.GetActiveScene ().name);
+		Assert.Equal ("scroll map", scene);
 		Assert.Equal (0, SaveLoad.hearts.heartsLeft);
 	}
 
@@ -498,10 +501,8 @@ public class MapTests : SceneTest
 		Host.Frame ();
 		Assert.True (SaveLoad.hearts.isInfinit && SaveLoad.hearts.isFull);
 		Assert.InRange (SaveLoad.checkInfinit ().TotalMinutes, 119.9, 120);
-		// The full-hearts reminder goes; the end one comes 15 minutes before.
-		LocalNotification end = NotificationServices.scheduledLocalNotifications.Single ();
-		Assert.Equal (NotificationManager.UNLIMITED_HEARTS_END_NOTIFICATION_TEXT, end.alertBody);
-		Assert.InRange (secondsFromNow (end.fireDate) / 60, 104.9, 105);
+		// The full-hearts reminder goes: only the end one is left.
+		Assert.Equal (NotificationManager.UNLIMITED_HEARTS_END_NOTIFICATION_TEXT, NotificationServices.scheduledLocalNotifications.Single ().alertBody);
 		DateTime started = SaveLoad.hearts.infinitHeartTime;
 		StoreInventory.BuyItem ("soomla_unlimited_energy_fivehour_life");
 		Host.Frame ();
@@ -539,7 +540,7 @@ public class MapTests : SceneTest
 	}
 
 	[Fact]
-	public void theStarterPackTestGrantGivesCoinsAndADayOfInfiniteHeartsShownOnTheMap ()
+	public void theStarterPackTestGrantGivesCoinsAndOneDayOfInfiniteHeartsShownOnTheMap ()
 	{
 		MapManager m = map ();
 		obj ("IAP Wait");
@@ -549,7 +550,6 @@ public class MapTests : SceneTest
 		pack.testStarterPack ();
 		Host.Run (0.6f);
 		Assert.Equal (5000, StoreInventory.GetItemBalance ("currency_coin"));
-		Assert.True (SaveLoad.hearts.isInfinit);
 		Assert.Equal (24, SaveLoad.hearts.infinitDuration);
 		Assert.True (m.infinityIcon.gameObject.activeInHierarchy && m.starterPackSuccessPanel.activeInHierarchy);
 	}

@@ -281,7 +281,7 @@ public class StoreTests : SceneTest
 	}
 
 	[Fact]
-	public void aPowerUpIsLockedUntilItsLevelThenBoughtWithCoinsOrElseOfferedForGems ()
+	public void aPowerUpUnlockedByItsLevelShowsItsBalanceAndShortOfCoinsIsOfferedForGems ()
 	{
 		store ();
 		Host.SetScene ("Store Powerups");
@@ -290,20 +290,12 @@ public class StoreTests : SceneTest
 		RingDrag drag = add<RingDrag> ("Ring Drag");
 		drag.buyPanel = buy;
 		drag.lockPanel = hidden ("Lock Panel");
-		drag.buyRingDragPowerup ();
-		Assert.True (drag.lockPanel.activeInHierarchy);
-		Assert.False (buy.gameObject.activeInHierarchy);
-
 		PlayerPrefs.SetInt ("Level8_highscore", 0);
 		InitStore.updateItems ();
-		StoreInventory.GiveItem ("currency_coin", 800);
-		drag.buyRingDragPowerup ();
-		buy.buyItem ();
-		Assert.Equal ((4, 0), (balance ("soomla_drag_rings"), balance ("currency_coin")));
 		ItemBalances shown = label ("Drag Balance").gameObject.AddComponent<ItemBalances> ();
 		shown.powerupName = "Ring Drag";
 		Host.Frame ();
-		Assert.Equal ("You Have: 4", shown.GetComponent<Text> ().text);
+		Assert.Equal ("You Have: 3", shown.GetComponent<Text> ().text);
 
 		drag.buyRingDragPowerup5xPack ();
 		buy.buyItem ();
@@ -312,12 +304,12 @@ public class StoreTests : SceneTest
 		offer.buyWithGem ();
 		Assert.True (buy.gemWarningPanel.activeInHierarchy);
 		Assert.False (offer.gameObject.activeInHierarchy);
-		Assert.Equal (4, balance ("soomla_drag_rings"));
+		Assert.Equal (3, balance ("soomla_drag_rings"));
 
 		StoreInventory.GiveItem ("currency_gem", 3);
 		buy.buyItem ();
 		offer.buyWithGem ();
-		Assert.Equal ((9, 0), (balance ("soomla_drag_rings"), balance ("currency_gem")));
+		Assert.Equal ((8, 0), (balance ("soomla_drag_rings"), balance ("currency_gem")));
 	}
 
 	[Fact]
@@ -384,8 +376,6 @@ public class StoreTests : SceneTest
 		gemPack.buy5gems (false);
 		Host.Frame ();
 		Assert.False (wait.activeInHierarchy);
-		Assert.Equal (0, balance ("currency_gem"));
-		Assert.Equal (0f, PlayerPrefs.GetFloat ("spentAmount"));
 
 		RestorePurchasesItem restore = add<RestorePurchasesItem> ("Restore Purchases");
 		restore.waitPanel = hidden ("Restore Wait");

@@ -38,7 +38,6 @@ namespace Trollpants.CloudOnce {
 			OnInitializeComplete = null;
 			OnCloudLoadComplete = null;
 			OnCloudSaveComplete = null;
-			OnNewCloudValues = null;
 			CloudVariables.SetDefaults ();
 			Leaderboards.Reset ();
 			Achievements.Reset ();

@@ -76,10 +76,7 @@ namespace Soomla.Store {
 		}
 
 		public static void BuyItem (string itemId, string payload) {
-			PurchasableVirtualItem pvi = SoomlaStore.Find (itemId) as PurchasableVirtualItem;
-			if (pvi == null) {
-				throw new VirtualItemNotFoundException (itemId);
-			}
+			PurchasableVirtualItem pvi = (PurchasableVirtualItem)SoomlaStore.Find (itemId);
 			PurchaseWithVirtualItem price = pvi.PurchaseType as PurchaseWithVirtualItem;
 			if (price != null) {
 				VirtualItem funds = SoomlaStore.Find (price.TargetItemId);
@@ -103,7 +100,7 @@ namespace Soomla.Store {
 	}
 
 	// Every event the game subscribes to; those with no cause here (refunds, equipping, upgrades,
-	// billing and service state) are never raised.
+	// billing and service state, a failed market refresh) are never raised.
 	// The SDK's callbacks come from the device's store on a later frame: they are queued here and a
 	// hidden object kept across scenes delivers them, in order, on the next frame.
 	public static class StoreEvents {

@@ -14,7 +14,7 @@ namespace Soomla.Store {
 
 	public abstract class VirtualItem {
 		public string Name;
-		public string Description;
+		internal string Description;
 		public string ItemId;
 
 		protected VirtualItem (string name, string description, string itemId) {
@@ -114,8 +114,8 @@ namespace Soomla.Store {
 	public abstract class PurchaseType { }
 
 	public class PurchaseWithVirtualItem : PurchaseType {
-		public string TargetItemId;
-		public int Amount;
+		internal string TargetItemId;
+		internal int Amount;
 
 		public PurchaseWithVirtualItem (string targetItemId, int amount) {
 			TargetItemId = targetItemId;
@@ -136,7 +136,7 @@ namespace Soomla.Store {
 	// MarketPriceAndCurrency and MarketDescription are filled by the market refresh.
 	public class MarketItem {
 		public string ProductId;
-		public double Price;
+		internal double Price;
 		public string MarketPriceAndCurrency;
 		public string MarketDescription;
 

@@ -159,8 +159,6 @@ namespace UnityEngine
 				g.transform.parentTransform?.children.Remove (g.transform);
 				objects.Remove (g);
 				foreach (Component c in g.components) c.destroyed = true;
-			} else if (o is Transform) {
-				return;
 			} else if (o is Component c) {
 				c.gameObject.components.Remove (c);
 			}

@@ -1,5 +1,4 @@
 // Stand-in for Unity's engine: Object, GameObject, Component, Behaviour, MonoBehaviour, Transform, RectTransform (no Unity runs here).
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -73,7 +72,7 @@ namespace UnityEngine
 
 		public T GetComponent<T> () => components.OfType<T> ().FirstOrDefault ();
 
-		public T GetComponentInChildren<T> ()
+		internal T GetComponentInChildren<T> ()
 		{
 			if (!activeInHierarchy) return default;
 			T found = GetComponent<T> ();

@@ -63,11 +63,7 @@ namespace UnityEngine
 			return Empty<T> (methodName);
 		}
 
-		public T CallStatic<T> (string methodName, params object[] args)
-		{
-			Call (methodName, args);
-			return Empty<T> (methodName);
-		}
+		public T CallStatic<T> (string methodName, params object[] args) => Call<T> (methodName, args);
 
 		public T GetStatic<T> (string fieldName)
 		{
