@@ -1,4 +1,5 @@
 using UnityEngine;
+using Soomla.Store;
 
 /// <summary>
 /// The continue offer after a game over: pay a gem or watch a video.
@@ -10,6 +11,14 @@ public class ContinuePlaying : MonoBehaviour {
 
 	public void continueByGem () {
 		GameObject.Find ("GameManager").GetComponent<GameManager> ().continuePlayingByGems (useGemButton, notEnoughButton);
+	}
+
+	/// <summary>
+	/// The not-enough button: with this payload InitStore continues the level once the small gem
+	/// pack is bought.
+	/// </summary>
+	public void buy5gems () {
+		StoreInventory.BuyItem (RingManiaStoreAssets.FIVE_GEM_PACK.ItemId, "bought in game");
 	}
 
 	/// <summary>

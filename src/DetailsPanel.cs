@@ -17,14 +17,18 @@ public class DetailsPanel : MonoBehaviour {
 
 	/// <summary>
 	/// As GameButtons.RetryButton: a heart is taken when one is left, otherwise the warning shows.
+	/// While hearts are unlimited the level loads and no heart is taken (GameManager.addLife gives
+	/// none back).
 	/// </summary>
 	public void play () {
 		SaveLoad.checkLives ();
-		if (SaveLoad.hearts.heartsLeft > 0) {
+		if (SaveLoad.hearts.heartsLeft > 0 || SaveLoad.hearts.isInfinit) {
 			Time.timeScale = 1;
 			GameObject.Find ("Black Screen").GetComponent<Animator> ().SetTrigger ("FadeOut");
 			Invoke ("loadLevel", 0.5f);
-			SaveLoad.adjustHeart (-1);
+			if (!SaveLoad.hearts.isInfinit) {
+				SaveLoad.adjustHeart (-1);
+			}
 		} else {
 			warningPanel.SetActive (true);
 		}

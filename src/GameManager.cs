@@ -433,7 +433,9 @@ public class GameManager : MonoBehaviour {
 		//submit score to leaderboard
 		if (!VersionCheck.bazaarRelease) {
 			Cloud.Leaderboards.SubmitScore (CloudServicesIntegration.leaderboards [levelNo].leaderboardId, totalScore, null);
-			CloudServicesIntegration.setLevelHighscore (levelNo, totalScore);
+			if (totalScore > CloudServicesIntegration.getLevelHighscore (levelNo)) {
+				CloudServicesIntegration.setLevelHighscore (levelNo, totalScore);
+			}
 		}
 
 		SaveLoad.binarySave ();

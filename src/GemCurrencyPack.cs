@@ -64,6 +64,10 @@ public class GemCurrencyPack : MonoBehaviour {
 		buyCurrencyPack (RingManiaStoreAssets.HUNDRED_GEM_PACK.ItemId, isTest);
 	}
 
+	public void buyNoAds(){
+		buyCurrencyPack (RingManiaStoreAssets.NO_ADS_LTVG.ItemId, false);
+	}
+
 	void buyCurrencyPack(string itemID, bool isTest){
 		try{
 			StoreInventory.BuyItem(itemID);

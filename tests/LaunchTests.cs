@@ -47,7 +47,7 @@ public class LaunchTests : SceneTest
 	}
 
 	[Fact]
-	public void aFirstSessionPlaysTheCinematicAfterTenSecondsAndLaterOnesGoToMain ()
+	public void aFirstSessionPlaysTheCinematicAfterTenSecondsAndLaterOnesGoToMainKeepingTheFirstGems ()
 	{
 		using VersionService current = VersionService.Start ("1.0", "Current", "https://store.example/app");
 		through (current.ProxyUrl, () => {
@@ -56,9 +56,11 @@ public class LaunchTests : SceneTest
 			Assert.Equal ("Launch", scene);
 			Host.Run (0.6f);
 			Assert.Equal ("Cinematic", scene);
+			Assert.Equal (3, gems);
 			launch ();
 			Host.Run (10.5f);
 			Assert.Equal ("Main", scene);
+			Assert.Equal (3, gems);
 		});
 	}
 
@@ -309,9 +311,9 @@ public class LaunchTests : SceneTest
 	}
 
 	[Fact]
-	public void eachConsecutiveDayGivesTheNextRewardAndDayFiveEndsTheStreak ()
+	public void eachConsecutiveDayGivesTheNextRewardDayFiveEndsTheStreakAndAReturnThatDayGivesNothingMore ()
 	{
-		SoomlaStore.Initialize (new RingManiaStoreAssets ());
+		add<InitStore> ("Store");
 		dailyReward ();
 		string[][] texts = {
 			new[] { "You got 50 coins!", "Play tomorrow to get 100 coins!" },
@@ -337,10 +339,15 @@ public class LaunchTests : SceneTest
 				remindsIn (48);
 			}
 		}
+		restart ();
+		DayCounter again = dailyReward ();
+		Assert.Equal (1, PlayerPrefs.GetInt ("DayCounter"));
+		Assert.Empty (Host.Triggers (again.rewardPanel.GetComponent<Animator> ()));
+		Assert.Equal ((450, 6), (coins, gems));
 	}
 
 	[Fact]
-	public void aGapOfTwoDaysRestartsTheStreakAndASecondLaunchTheSameDayGivesNothing ()
+	public void aGapOfTwoDaysRestartsTheStreak ()
 	{
 		SoomlaStore.Initialize (new RingManiaStoreAssets ());
 		lastPlayed (2);
@@ -350,11 +357,5 @@ public class LaunchTests : SceneTest
 		Assert.Equal (DateTime.Now.DayOfYear, PlayerPrefs.GetInt ("DayOfYear"));
 		Assert.Empty (Host.Triggers (days.rewardPanel.GetComponent<Animator> ()));
 		remindsIn (24);
-
-		PlayerPrefs.SetInt ("DayCounter", 2);
-		days = dailyReward ();
-		Assert.Equal (2, PlayerPrefs.GetInt ("DayCounter"));
-		Assert.Empty (Host.Triggers (days.rewardPanel.GetComponent<Animator> ()));
-		Assert.Equal (0, coins + gems);
 	}
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using Soomla.Store;
 using Trollpants.CloudOnce;
 using UnityEngine;
+using UnityEngine.iOS;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -212,6 +213,7 @@ public class LevelTests : SceneTest
 	public void aWorseFinishKeepsTheBestAndTheLastLevelOfAPartUnlocksNothing ()
 	{
 		PlayerPrefs.SetInt ("Level1_highscore", 3000);
+		CloudVariables.level1Highscore = 3000;
 		PlayerPrefs.SetInt ("Level1_stars", 3);
 		level (g => g.lastPartLevel = true);
 		Host.Run (30f);
@@ -219,7 +221,7 @@ public class LevelTests : SceneTest
 		enter (rings [1], target);
 		Host.Run (0.7f);
 		Assert.Equal ("2250", gm.scoreText.text);
-		Assert.Equal (3000, PlayerPrefs.GetInt ("Level1_highscore"));
+		Assert.Equal ((3000, 3000), (PlayerPrefs.GetInt ("Level1_highscore"), CloudVariables.level1Highscore));
 		Assert.Equal (3, PlayerPrefs.GetInt ("Level1_stars"));
 		Assert.False (MapManager.haveNewStars);
 		Assert.False (PlayerPrefs.HasKey ("Level2_highscore"));
@@ -333,9 +335,11 @@ public class LevelTests : SceneTest
 	}
 
 	[Fact]
-	public void escapePausesTheLevelAndResumeGoesOn ()
+	public void escapeOrLeavingTheAppPausesTheLevelAndResumeGoesOn ()
 	{
 		PlayerPrefs.SetInt ("MusicEnabled", 1);
+		// The level took the last heart.
+		SaveLoad.hearts = new Hearts (0) { isFull = false };
 		level ();
 		AudioSource music = GameObject.Find ("SoundManager").GetComponent<AudioSource> ();
 		Host.Run (1f);
@@ -350,6 +354,16 @@ public class LevelTests : SceneTest
 		Assert.True (!gm.pausePanel.activeInHierarchy && Host.Playing (music) && Time.timeScale == 1);
 		Host.Run (1f);
 		Assert.Equal ("0:58", clock.text);
+		// Leaving the app pauses too and reminds when the next heart is back; so does closing it.
+		Host.Pause ();
+		Assert.True (gm.pausePanel.activeInHierarchy && Time.timeScale < 0.001f);
+		LocalNotification reminder = Assert.Single (NotificationServices.scheduledLocalNotifications);
+		Assert.Equal (NotificationManager.HEALTH_RECOVERED_NOTIFICATION_TEXT, reminder.alertBody);
+		Assert.InRange ((reminder.fireDate - DateTime.Now).TotalSeconds, 415, 420);
+		NotificationManager.CancelScheduledNotification (NotificationManager.HEALTH_RECOVERED_NOTIFICATION_TEXT);
+		Host.Quit ();
+		Assert.Single (NotificationServices.scheduledLocalNotifications);
+		gm.resume ();
 		enter (rings [0], hollow);
 		Host.PressKey (KeyCode.Escape);
 		Host.Frame ();
@@ -369,7 +383,7 @@ public class LevelTests : SceneTest
 	}
 
 	[Fact]
-	public void afterABlackRingAGemPlaysOnAndWithoutOneTheNotEnoughButtonShows ()
+	public void afterABlackRingAGemPlaysOnAndWithoutOneTheNotEnoughButtonBuysGemsToPlayOn ()
 	{
 		level ();
 		enter (rings [2], target);
@@ -381,10 +395,13 @@ public class LevelTests : SceneTest
 		Host.Run (1.1f);
 		buyGems.continueByGem ();
 		Assert.True (buyGems.notEnoughButton.activeInHierarchy && !buyGems.useGemButton.activeInHierarchy);
+		buyGems.buy5gems ();
+		Host.Frame ();
 		Assert.False (triggered (gameover, "hide"));
-		StoreInventory.GiveItem ("currency_gem", 2);
-		buyGems.continueByGem ();
-		Assert.Equal (1, StoreInventory.GetItemBalance ("currency_gem"));
+		SoomlaStore.MarketPays = true;
+		buyGems.buy5gems ();
+		Host.Frame ();
+		Assert.Equal (4, StoreInventory.GetItemBalance ("currency_gem"));
 		Assert.True (triggered (gameover, "hide") && buyGems.useGemButton.activeInHierarchy && !buyGems.notEnoughButton.activeInHierarchy);
 		enter (rings [0], target);
 		enter (rings [1], target);

@@ -1,5 +1,6 @@
 // The map: stars, level icons, hearts and infinity, its buttons, the power-up inventory and the starter pack.
 using System;
+using System.IO;
 using System.Linq;
 using Soomla.Store;
 using Trollpants.CloudOnce;
@@ -323,8 +324,8 @@ public class MapTests : SceneTest
 			row [i].addPowerup ();
 			Assert.Equal (1, PlayerPrefs.GetInt (names [i]));
 		}
-		// Nothing owned: no button, the hint to add one stays.
-		Host.Reset (dataFolder);
+		// Nothing owned (another device): no button, the hint to add one stays.
+		Host.Reset (Path.Combine (dataFolder, "new device"));
 		SoomlaStore.Initialize (new RingManiaStoreAssets ());
 		layout = inventory ();
 		Host.Frame ();
@@ -426,7 +427,7 @@ public class MapTests : SceneTest
 	}
 
 	[Fact]
-	public void playTakesAHeartAndLoadsTheLevelOrWarnsWithNoHeartLeft ()
+	public void playTakesAHeartAndLoadsTheLevelOrWarnsWithNoHeartLeftUnlessHeartsAreUnlimited ()
 	{
 		MapManager.initLevel = true;
 		lastPlayed (1);
@@ -448,6 +449,12 @@ public class MapTests : SceneTest
 		Host.Run (1f);
 		Assert.True (details.warningPanel.activeInHierarchy);
 		Assert.Equal ("scroll map", scene);
+		Assert.Equal (0, SaveLoad.hearts.heartsLeft);
+		// Unlimited hearts play on and take none.
+		SaveLoad.hearts.startInfinity (2);
+		details.play ();
+		Host.Run (0.6f);
+		Assert.Equal ("Level7", scene);
 		Assert.Equal (0, SaveLoad.hearts.heartsLeft);
 	}
 

@@ -29,6 +29,19 @@ public abstract class SceneTest : IDisposable
 		Host.Reset ();
 	}
 
+	// The player leaves a frame later and starts the app again on this device: a fresh engine and
+	// statics on the same data folder, the launch's store and its cloud load.
+	protected void restart ()
+	{
+		Host.Frame ();
+		Host.Reset (dataFolder);
+		resetGameStatics ();
+		add<InitStore> ("Store");
+		Host.Frame ();
+		SaveLoad.binaryLoad ();
+		Host.Frame ();
+	}
+
 	static Dictionary<FieldInfo, object> launchValues;
 
 	// Statics keep their values for the whole run of a real game; a new test is a new launch.

@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.Json;
-using System.Threading;
 using Soomla.Store;
 using Trollpants.CloudOnce;
 using UnityEngine;
@@ -103,30 +101,8 @@ public class StoreTests : SceneTest
 		return pit;
 	}
 
-	// A highscore the cloud holds (set without the game's save timer, which would outlive the test).
-	static void cloudScore (int level, int score) => typeof (CloudVariables).GetField ("level" + level + "Highscore").SetValue (null, score);
-
-	// binarySave's 1 s timer outlives the launch that set it: let an earlier test's save land
-	// (in this test's folder) and drop it before this one prepares the cloud.
-	void letPendingSavesLand ()
-	{
-		Thread.Sleep (1100);
-		File.Delete (Path.Combine (dataFolder, "cloud.json"));
-	}
-
-	// The cloud file is written by a timer 1 s of real time after a save: wait for the value.
-	bool cloudSaved (string variable, int value)
-	{
-		string path = Path.Combine (dataFolder, "cloud.json");
-		for (int n = 0; n < 60; n++, Thread.Sleep (50)) {
-			try {
-				if (File.Exists (path) && JsonDocument.Parse (File.ReadAllText (path)).RootElement.GetProperty (variable).GetInt32 () == value) return true;
-			} catch (IOException) {
-			} catch (JsonException) {
-			}
-		}
-		return false;
-	}
+	// A highscore the cloud holds.
+	static void cloudScore (int level, int score) => typeof (CloudVariables).GetProperty ("level" + level + "Highscore").SetValue (null, score);
 
 	[Fact]
 	public void aFirstSessionStartsWithThreeGemsAndTheLabelsCloudAndPricesFollowTheStore ()
@@ -350,6 +326,9 @@ public class StoreTests : SceneTest
 			Assert.False (buy.coinWarningPanel.gameObject.activeInHierarchy, type.Name);
 			buy.gameObject.SetActive (false);
 		}
+		// The next start keeps them all: the cloud load restores five, the store keeps the others.
+		restart ();
+		foreach (var (make, key, item, coins) in items) Assert.Equal (6, balance (item));
 	}
 
 	[Fact]
@@ -390,7 +369,7 @@ public class StoreTests : SceneTest
 	}
 
 	[Fact]
-	public void aPaidGemPackGivesItsGemsAndAddsItsPriceToTheSpentAmount ()
+	public void aPaidGemPackGivesItsGemsAndNoAdsLocksItsButtonAndEachAddsItsPriceToTheSpentAmount ()
 	{
 		store ();
 		Host.SetScene ("Store Currency Packs");
@@ -406,6 +385,18 @@ public class StoreTests : SceneTest
 		Assert.Equal ((17, 17), (balance ("currency_gem"), CloudVariables.gems));
 		Assert.Equal (2.98f, PlayerPrefs.GetFloat ("spentAmount"), 3);
 		Assert.False (wait.activeInHierarchy);
+
+		GemCurrencyPack noAds = add<Button> ("Remove Ads Button").gameObject.AddComponent<GemCurrencyPack> ();
+		noAds.packContent = 0;
+		noAds.priceText = label ("No Ads Price");
+		Text purchased = label ("NoAds Purchased");
+		Host.Frame ();
+		noAds.buyNoAds ();
+		Host.Frame ();
+		Assert.Equal (1, balance ("soomla_no_ads"));
+		Assert.False (noAds.GetComponent<Button> ().interactable);
+		Assert.Equal (LanguageManager.languageClass.getString ("purchased"), purchased.text);
+		Assert.Equal (3.97f, PlayerPrefs.GetFloat ("spentAmount"), 3);
 	}
 
 	[Fact]
@@ -415,37 +406,29 @@ public class StoreTests : SceneTest
 		SaveLoad.hearts.adjustHearts (-2, 0);
 		finish (5);
 		Assert.Equal ((3500, 4, 175), (CloudVariables.level5Highscore, CloudVariables.heartsLeft, CloudVariables.coins));
-		Assert.True (cloudSaved ("level5Highscore", 3500));
-		Assert.True (cloudSaved ("heartsLeft", 4));
-		Assert.True (cloudSaved ("coins", 175));
 
-		Thread.Sleep (300);
-		File.Delete (Path.Combine (dataFolder, "cloud.json"));
 		Host.SetScene ("Store Currency Packs");
 		StoreInventory.GiveItem ("currency_gem", 1);
 		CoinCurrencyPack coinPack = add<CoinCurrencyPack> ("Coin Pack");
 		coinPack.priceText = label ("Coin Price");
 		coinPack.buy1000coisWithGem ();
-		Host.Run (2.1f);
-		Assert.True (cloudSaved ("coins", 1175));
+		Host.Frame ();
+		Assert.Equal (1175, CloudVariables.coins);
 	}
 
 	[Fact]
-	public void aNewInstallRestoresScoresStarsUnlocksAndBalancesAndLocksLevelsAfterTheFirstGap ()
+	public void aNewDeviceRestoresScoresStarsUnlocksBalancesAndHeartsAndLocksLevelsAfterTheFirstGap ()
 	{
-		letPendingSavesLand ();
 		int[] scores = { 3500, 2000, 2800, 0, 3000 };
 		for (int i = 0; i < scores.Length; i++) cloudScore (i + 1, scores [i]);
 		(CloudVariables.gems, CloudVariables.coins, CloudVariables.freezeCount) = (20, 5000, 4);
 		(CloudVariables.heartsLeft, CloudVariables.isFull) = (2, false);
 		CloudVariables.lastAdjustTime = DateTime.Now.ToBinary ().ToString ();
-		Cloud.Storage.Save ();
-		// A new install: the device's variables and prefs are empty, the cloud keeps its file.
-		string path = Path.Combine (dataFolder, "cloud.json"), saved = File.ReadAllText (path);
-		Cloud.Storage.DeleteAll ();
-		File.WriteAllText (path, saved);
-		PlayerPrefs.DeleteAll ();
-		PlayerPrefs.SetInt ("sessionCount", 1);
+		// A new device holds only what the cloud keeps.
+		string device = Path.Combine (dataFolder, "new device");
+		Directory.CreateDirectory (device);
+		File.Copy (Path.Combine (dataFolder, "cloud.json"), Path.Combine (device, "cloud.json"));
+		Host.Reset (device);
 		store ();
 
 		SaveLoad.binaryLoad ();
@@ -464,7 +447,6 @@ public class StoreTests : SceneTest
 	[Fact]
 	public void aPartsFirstLevelOpensAfterTheLoadOnlyWhenTheCloudUnlockedThatPart ()
 	{
-		letPendingSavesLand ();
 		store ();
 		for (int i = 1; i <= 10; i++) cloudScore (i, 3000);
 		foreach (bool unlocked in new [] { false, true }) {

@@ -1,9 +1,7 @@
-// Stand-in for CloudOnce's Cloud: sign-in as a local player, cloud storage kept in one file (cloud.json) in the host's data folder, leaderboards kept in memory.
+// Stand-in for CloudOnce's Cloud: sign-in as a local player, cloud storage in the variables' file (cloud.json, see CloudVariables), leaderboards kept in memory.
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
-using System.Text.Json;
 
 namespace Trollpants.CloudOnce {
 
@@ -38,51 +36,27 @@ namespace Trollpants.CloudOnce {
 			OnInitializeComplete = null;
 			OnCloudLoadComplete = null;
 			OnCloudSaveComplete = null;
-			CloudVariables.SetDefaults ();
+			CloudVariables.Drop ();
 			Leaderboards.Reset ();
 			Achievements.Reset ();
 		}
 
+		// The variables are written to cloud.json as the game sets them (CloudVariables).
 		public static class Storage {
-			static readonly object fileLock = new object ();
-
-			static string FilePath {
-				get { return Path.Combine (UnityEngine.Host.DataFolder, "cloud.json"); }
-			}
-
 			// The game calls it from a thread-pool timer.
 			public static void Save () {
-				lock (fileLock) {
-					Dictionary<string, object> values = new Dictionary<string, object> ();
-					foreach (FieldInfo field in typeof (CloudVariables).GetFields ()) {
-						values [field.Name] = field.GetValue (null);
-					}
-					File.WriteAllText (FilePath, JsonSerializer.Serialize (values));
-				}
 				OnCloudSaveComplete?.Invoke (true);
 			}
 
-			// With no file yet the variables keep what they hold: a new player's values unless the
-			// game has set them this session.
+			// The variables read the file again: a new player's values when there is none.
 			public static void Load () {
-				lock (fileLock) {
-					if (File.Exists (FilePath)) {
-						using (JsonDocument file = JsonDocument.Parse (File.ReadAllText (FilePath))) {
-							foreach (JsonProperty value in file.RootElement.EnumerateObject ()) {
-								FieldInfo field = typeof (CloudVariables).GetField (value.Name);
-								field.SetValue (null, value.Value.Deserialize (field.FieldType));
-							}
-						}
-					}
-				}
+				CloudVariables.Drop ();
 				OnCloudLoadComplete?.Invoke (true);
 			}
 
 			public static void DeleteAll () {
-				lock (fileLock) {
-					CloudVariables.SetDefaults ();
-					File.Delete (FilePath);
-				}
+				File.Delete (CloudVariables.FilePath);
+				CloudVariables.Drop ();
 			}
 
 			// Every variable here is one the game uses.

@@ -1,6 +1,8 @@
-// Stand-in for the Soomla store: SoomlaStore, StoreInventory and StoreEvents, a virtual economy kept in memory (callbacks on the next frame, as from the device); the market (billing) answers unpaid unless the host sets MarketPays.
+// Stand-in for the Soomla store: SoomlaStore, StoreInventory and StoreEvents, a virtual economy whose balances the device keeps in store.json in the host's data folder (callbacks on the next frame, as from the device); the market (billing) answers unpaid unless the host sets MarketPays.
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.Text.Json;
 
 namespace Soomla.Store {
 
@@ -9,10 +11,17 @@ namespace Soomla.Store {
 		public static bool MarketPays;
 
 		internal static readonly Dictionary<string, VirtualItem> items = new Dictionary<string, VirtualItem> ();
-		internal static readonly Dictionary<string, int> balances = new Dictionary<string, int> ();
+		internal static Dictionary<string, int> balances = new Dictionary<string, int> ();
 
-		// Registers what the asset getters return; balances already held are kept.
+		static string FilePath {
+			get { return Path.Combine (UnityEngine.Host.DataFolder, "store.json"); }
+		}
+
+		// Registers what the asset getters return; the balances are those the device keeps.
 		public static void Initialize (IStoreAssets storeAssets) {
+			if (File.Exists (FilePath)) {
+				balances = JsonSerializer.Deserialize<Dictionary<string, int>> (File.ReadAllText (FilePath));
+			}
 			items.Clear ();
 			foreach (VirtualItem item in storeAssets.GetCurrencies ()) items [item.ItemId] = item;
 			foreach (VirtualItem item in storeAssets.GetGoods ()) items [item.ItemId] = item;
@@ -40,6 +49,13 @@ namespace Soomla.Store {
 
 		public static bool TransactionsAlreadyRestored () {
 			return false;
+		}
+
+		// Written on each change, as PlayerPrefs are.
+		internal static void SetBalance (string itemId, int balance) {
+			balances [itemId] = balance;
+			Directory.CreateDirectory (UnityEngine.Host.DataFolder);
+			File.WriteAllText (FilePath, JsonSerializer.Serialize (balances));
 		}
 
 		internal static VirtualItem Find (string itemId) {

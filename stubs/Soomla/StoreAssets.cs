@@ -34,7 +34,7 @@ namespace Soomla.Store {
 			if (this is LifetimeVG) {
 				balance = Math.Min (1, balance);
 			}
-			SoomlaStore.balances [ItemId] = balance;
+			SoomlaStore.SetBalance (ItemId, balance);
 			if (this is VirtualCurrency) {
 				StoreEvents.Raise (() => StoreEvents.OnCurrencyBalanceChanged?.Invoke ((VirtualCurrency)this, balance, balance - old));
 			} else {

@@ -82,6 +82,13 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Live () => objects.Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToList ();
 
+		// A message Unity sends every running script (OnApplicationPause, OnApplicationQuit).
+		internal static void Broadcast (string name, object arg = null)
+		{
+			foreach (MonoBehaviour m in Live ())
+				if (Runs (m)) Call (m, name, arg);
+		}
+
 		static bool Runs (MonoBehaviour m) => m.enabled && !m.destroyed && m.gameObject.activeInHierarchy;
 
 		internal static void AwakeTree (GameObject g)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity player itself: what the engine does and the game never calls (run frames, input, device settings, reset).
+// Stand-in for the Unity player itself: what the engine does and the game never calls (run frames, input, device settings, pausing and quitting the app, reset).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -68,6 +68,10 @@ namespace UnityEngine
 		public static void PointerMove (Vector3 screenPosition) => Input.pointer = screenPosition;
 
 		public static void PointerUp () => Input.pointerReleased = true;
+
+		// The player leaves the app (OnApplicationPause(true)), or closes it (OnApplicationQuit).
+		public static void Pause () => Engine.Broadcast ("OnApplicationPause", true);
+		public static void Quit () => Engine.Broadcast ("OnApplicationQuit");
 
 		public static RuntimePlatform Platform { set => Application.current = value; }
 
