@@ -78,12 +78,15 @@ public class BaseTutorial : MonoBehaviour {
         
     void OnTriggerExit(Collider other)
     {
-        ringsIn--;
-        if (missionNo == 2)
+        if (other.gameObject.tag == "Ring")
         {
-            // A collider leaving during mission 2 pauses the countdown. It restarts only when the
-            // ring count is reached again.
-            CancelInvoke("countSeconds");
+            ringsIn--;
+            if (missionNo == 2)
+            {
+                // A ring leaving during mission 2 pauses the countdown. It restarts only when the
+                // ring count is reached again.
+                CancelInvoke("countSeconds");
+            }
         }
     }
 
@@ -102,6 +105,7 @@ public class BaseTutorial : MonoBehaviour {
             }
             else
             {
+                missionNo = 3;
                 mission2.GetComponent<Animator>().SetTrigger("hide");
                 Invoke("showNextLession", 1f);
             }

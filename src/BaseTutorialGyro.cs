@@ -46,8 +46,10 @@ public class BaseTutorialGyro : MonoBehaviour {
                 mission4Trigger.SetActive(true);
                 mission3Trigger.SetActive(false);
             }
-            else if (currentMission == 4)
+            else if (currentMission == 4 && secondsLeft > 0)
             {
+                // One countdown at a time, and none once it has reached 0.
+                CancelInvoke("countDown");
                 Invoke("countDown", 1f);
             }
 
@@ -76,11 +78,11 @@ public class BaseTutorialGyro : MonoBehaviour {
         counterText.text = secondsLeft.ToString();
     }
 
-    void OnTriggerExit()
+    void OnTriggerExit(Collider other)
     {
-        // Any collider leaving during mission 4 pauses the countdown. secondsLeft is kept, so
-        // re-entry resumes from there.
-        if (currentMission == 4)
+        // A ring leaving during mission 4 pauses the countdown. secondsLeft is kept, so re-entry
+        // resumes from there.
+        if (currentMission == 4 && other.gameObject.tag == "Ring")
         {
             CancelInvoke("countDown");
         }

@@ -45,9 +45,9 @@ public class DayCounter : MonoBehaviour {
 		
 			int daysPlayed = PlayerPrefs.GetInt ("DayCounter");
 
-			// Consecutive day means a gap of 1, or -364 for the wrap from day 365 to day 1.
-			if(DateTime.Now.DayOfYear - PlayerPrefs.GetInt ("DayOfYear") == 1
-			   || DateTime.Now.DayOfYear - PlayerPrefs.GetInt ("DayOfYear") == -364){
+			// Consecutive day means the stored day is yesterday's, across the wrap from day 365 or
+			// 366 to day 1.
+			if(DateTime.Now.AddDays (-1).DayOfYear == PlayerPrefs.GetInt ("DayOfYear")){
 				PlayerPrefs.SetInt ("DayOfYear", DateTime.Now.DayOfYear);
 				PlayerPrefs.SetInt ("DayCounter", ++daysPlayed);
 				

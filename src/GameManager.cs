@@ -521,6 +521,8 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void showLevelSelection(){
+		// Time scale is restored first so the fade animation and the delayed load can run.
+		Time.timeScale = 1;
 		GameObject.Find ("Black Screen").GetComponent<Animator>().SetTrigger("FadeOut");
 		Invoke("loadLevelSelection", 0.5f);
 	}

@@ -29,10 +29,11 @@ public class Hearts
     //Gain/Loss or Hearts
     public void adjustHearts(int adj, double secondsPassed)
     {
-        // Any gain reaching 5 or more clamps to 5 and sets full; the regen time is not changed.
+        // Any change that leaves 5 or more sets full; the regen time is not changed. A gain stops
+        // at 5 but keeps hearts above it, and a loss takes only its own hearts.
         if (heartsLeft + adj >= maxHearts)
         {
-            heartsLeft = maxHearts;
+            heartsLeft = Math.Max(maxHearts, Math.Min(heartsLeft, heartsLeft + adj));
             Debug.Log("hearts full..."+ heartsLeft);
             isFull = true;
         }

@@ -39,7 +39,9 @@ public class InitializeFyber : MonoBehaviour
 			                .WithSecurityToken(securitytoken)
 			                .Start();
 
-		// Subscribes the SDK event handlers once the SDK has been started.
+		// Subscribes the SDK event handlers once the SDK has been started, dropping those that
+		// OnEnable already added before Start.
+		OnDisable();
 		OnEnable();
     }
 

@@ -27,6 +27,10 @@ public class MagnetPowerup : MonoBehaviour {
 	}
 
 	void remove(){
+		// The rings it held up fall again.
+		for (int i = 0; i < gameManager.rings.Count; i++) {
+			gameManager.rings [i].GetComponent<Rigidbody> ().useGravity = true;
+		}
 		Destroy (gameManager.GetComponent<MagnetPowerup>());
 		gameManager.GetComponent<GameManager> ().setPowerupButtonStatus ();
 	}

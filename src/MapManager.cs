@@ -150,6 +150,8 @@ public class MapManager : MonoBehaviour {
 			PlayerPrefs.SetInt ("starsCollected", starsCount);
 			starsText.text = starsCount.ToString () + "/" + (VersionCheck.levelCount * 3).ToString ();
 			OneSignal.SendTag ("starsCount", starsCount.ToString ());
+			// Already in the total shown, so a later map load must not subtract them.
+			newStars = 0;
 		}
 
 		float portion = 0;
@@ -312,6 +314,7 @@ public class MapManager : MonoBehaviour {
 				lives.gameObject.SetActive (true);
 				newLifeTime.transform.parent.gameObject.SetActive (false);
 				CancelInvoke ("checkInfinityTime");
+				checkLife ();
 			}
 		}
 	}

@@ -98,6 +98,7 @@ public class NextLevelButton : MonoBehaviour {
 			}
 		} catch (VirtualItemNotFoundException) {
 			print ("Soomla not initialized, can't get no_ads item.");
+			gotoLevelSelection ();
 		}
 	}
 

@@ -22,8 +22,8 @@ public class QuitButton : MonoBehaviour {
 
         if (inPauseMenu)
         {
-            // In the pause menu this already starts the fade and exit; the code below can start a
-            // second exit or an ad on top.
+            // In the pause menu this already starts the fade and exit; the code below can start the
+            // exit again (one load stays pending) or an ad on top.
             gotoLevelSelection();
         }
 
@@ -178,7 +178,8 @@ public class QuitButton : MonoBehaviour {
         blackScreen = GameObject.Find("Black Screen");
         blackScreen.GetComponent<Animator>().SetTrigger("FadeOut");
         // The 0.5 s delay lets the fade-out run before the map loads; it needs timeScale above
-        // zero.
+        // zero. One load is kept when the pause menu has already started the exit.
+        CancelInvoke("quit");
         Invoke("quit", 0.5f);
     }
 

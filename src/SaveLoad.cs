@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Soomla.Store;
-using System.Threading;
 using Trollpants.CloudOnce;
 
 /// <summary>
@@ -44,15 +43,9 @@ public static class SaveLoad
 
         Debug.Log("cloud status: " + PlayerPrefs.GetInt("iCloudEnabled"));
 
-        // One-shot timer: saves once after 1000 ms on a thread-pool thread, not the Unity main
-        // thread, then disposes itself.
-        Timer timer = null;
-        timer = new Timer(obj =>
-        {
-            Cloud.Storage.Save();
-            Debug.Log("xxxxxxxxxx saved...");
-            timer.Dispose();
-        }, null, 1000, -1);
+        // Saved at once on the Unity main thread, where the cloud API must be called.
+        Cloud.Storage.Save();
+        Debug.Log("xxxxxxxxxx saved...");
         
     }
 
@@ -200,6 +193,7 @@ public static class SaveLoad
             PlayerPrefs.SetInt("part2_unlock", CloudVariables.Part2Unlocked ? 1:0);
             PlayerPrefs.SetInt("part3_unlock", CloudVariables.Part3Unlocked ? 1 : 0);
             PlayerPrefs.SetInt("part4_unlock", CloudVariables.Part4Unlocked ? 1 : 0);
+            PlayerPrefs.SetInt("part5_unlock", CloudVariables.Part5Unlocked ? 1 : 0);
 
             if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "scroll map")
             {

@@ -155,6 +155,12 @@ public class LeavingTests : SceneTest
 				Assert.Equal (!lastPartLevel, MapManager.initNextLevel);
 			}
 		}
+		// The store is not up yet: still on to the map.
+		Host.Reset (dataFolder);
+		Host.SetScene ("Level10");
+		levelEnd ().NextLevel ();
+		Host.Run (1.1f);
+		Assert.Equal ("scroll map", scene);
 	}
 
 	[Fact]
@@ -261,6 +267,8 @@ public class LeavingTests : SceneTest
 
 		lesson.gameObject.SendMessage ("OnTriggerEnter", a);
 		Assert.False (lesson.mission2.activeInHierarchy);
+		// Only rings are counted, going in or out.
+		lesson.gameObject.SendMessage ("OnTriggerExit", add<Collider> ("Pump"));
 		lesson.gameObject.SendMessage ("OnTriggerEnter", b);
 		Assert.Equal (new [] { "hide" }, Host.Triggers (lesson.mission1.GetComponent<Animator> ()));
 		Assert.True (lesson.mission2.activeInHierarchy && lesson.secondsText.gameObject.activeInHierarchy);
@@ -319,7 +327,10 @@ public class LeavingTests : SceneTest
 			Assert.True (missions [i + 1].activeInHierarchy && triggers [i + 1].activeInHierarchy);
 			Assert.False (triggers [i].activeInHierarchy);
 		}
+		// Two rings in and something else out: one countdown, still running.
 		triggers [3].SendMessage ("OnTriggerEnter", r);
+		triggers [3].SendMessage ("OnTriggerEnter", ring ());
+		triggers [3].SendMessage ("OnTriggerExit", add<Collider> ("Pump"));
 		Host.Run (2.5f);
 		Assert.Equal ("3", counter.text);
 		triggers [3].SendMessage ("OnTriggerExit", r);

@@ -371,6 +371,18 @@ public class LevelTests : SceneTest
 	}
 
 	[Fact]
+	public void thePausePanelLeadsToTheMap ()
+	{
+		level ();
+		add<Animator> ("Black Screen");
+		Host.PressKey (KeyCode.Escape);
+		Host.Frame ();
+		gm.showLevelSelection ();
+		Host.Run (0.6f);
+		Assert.Equal ("scroll map", UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name);
+	}
+
+	[Fact]
 	public void aGemBuysFifteenMoreSecondsAfterTimeUp ()
 	{
 		level (g => g.maxTime = 5);
@@ -514,6 +526,9 @@ public class LevelTests : SceneTest
 		Assert.False (rings [0].GetComponent<Rigidbody> ().useGravity);
 		Assert.Equal (new Vector3 (0, 0, 0), rings [1].transform.position);
 		Assert.True (rings [1].GetComponent<Rigidbody> ().useGravity);
+		// After its three seconds the rings it held fall again.
+		Host.Run (3f);
+		Assert.True (rings [0].GetComponent<Rigidbody> ().useGravity);
 	}
 
 	[Fact]

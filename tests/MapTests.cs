@@ -102,6 +102,8 @@ public class MapTests : SceneTest
 		MapManager.newStars = 2;
 		m.initMap ();
 		Assert.Equal ("6/180", m.starsText.text);
+		m.initMap ();
+		Assert.Equal ("6/180", m.starsText.text);
 	}
 
 	[Fact]
@@ -494,6 +496,12 @@ public class MapTests : SceneTest
 		SaveLoad.adjustHeart (5);
 		Assert.Equal (5, SaveLoad.hearts.heartsLeft);
 		Assert.True (CloudVariables.isFull);
+		// Bonus hearts above five: a loss takes one of them, a gain keeps them.
+		SaveLoad.addLife ();
+		SaveLoad.addLife ();
+		SaveLoad.adjustHeart (-1);
+		SaveLoad.adjustHeart (1);
+		Assert.Equal (6, SaveLoad.hearts.heartsLeft);
 	}
 
 	[Fact]

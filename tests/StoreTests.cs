@@ -326,6 +326,12 @@ public class StoreTests : SceneTest
 			Assert.False (buy.coinWarningPanel.gameObject.activeInHierarchy, type.Name);
 			buy.gameObject.SetActive (false);
 		}
+		// The upgrade levels of drag and recovery are sold for coins too.
+		StoreInventory.GiveItem ("currency_coin", 1200);
+		foreach (string upgrade in new[] { "soomla_drag_rings_level2", "soomla_drag_rings_level3", "soomla_speed_up_ring_recovery_2x", "soomla_speed_up_ring_recovery_3x" }) {
+			StoreInventory.BuyItem (upgrade);
+		}
+		Assert.Equal (0, balance ("currency_coin"));
 		// The next start keeps them all: the cloud load restores five, the store keeps the others.
 		restart ();
 		foreach (var (make, key, item, coins) in items) Assert.Equal (6, balance (item));
@@ -404,8 +410,12 @@ public class StoreTests : SceneTest
 	{
 		store ();
 		SaveLoad.hearts.adjustHearts (-2, 0);
+		int? savedOn = null;
+		Cloud.OnCloudSaveComplete += saved => savedOn = Environment.CurrentManagedThreadId;
 		finish (5);
 		Assert.Equal ((3500, 4, 175), (CloudVariables.level5Highscore, CloudVariables.heartsLeft, CloudVariables.coins));
+		// Saved at once, on the game's own thread.
+		Assert.Equal (Environment.CurrentManagedThreadId, savedOn);
 
 		Host.SetScene ("Store Currency Packs");
 		StoreInventory.GiveItem ("currency_gem", 1);
@@ -450,11 +460,12 @@ public class StoreTests : SceneTest
 		store ();
 		for (int i = 1; i <= 10; i++) cloudScore (i, 3000);
 		foreach (bool unlocked in new [] { false, true }) {
-			CloudVariables.Part2Unlocked = unlocked;
+			CloudVariables.Part2Unlocked = CloudVariables.Part5Unlocked = unlocked;
 			SaveLoad.binaryLoad ();
 			Assert.Equal (unlocked, PlayerPrefs.HasKey ("Level11_highscore"));
 			Assert.False (PlayerPrefs.HasKey ("Level12_highscore"));
 			Assert.Equal (unlocked ? 1 : 0, PlayerPrefs.GetInt ("part2_unlock"));
+			Assert.Equal (unlocked ? 1 : 0, PlayerPrefs.GetInt ("part5_unlock"));
 		}
 	}
 

@@ -43,7 +43,6 @@ namespace Trollpants.CloudOnce {
 
 		// The variables are written to cloud.json as the game sets them (CloudVariables).
 		public static class Storage {
-			// The game calls it from a thread-pool timer.
 			public static void Save () {
 				OnCloudSaveComplete?.Invoke (true);
 			}

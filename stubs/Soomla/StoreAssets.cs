@@ -87,7 +87,7 @@ namespace Soomla.Store {
 		}
 	}
 
-	// Built by the game's assets but not listed by its getters, so never registered.
+	// An upgrade level, bought for its price; the stand-in keeps it as a plain good.
 	public class UpgradeVG : VirtualGood {
 		public UpgradeVG (string goodItemId, string nextItemId, string prevItemId, string name, string description, string itemId, PurchaseType purchaseType) : base (name, description, itemId, purchaseType) { }
 	}
