@@ -300,6 +300,8 @@ public class LeavingTests : SceneTest
 	public void theTiltLessonHandsEachMissionOnAndCompletesAfterAnUnbrokenCountdown ()
 	{
 		Host.SetScene ("Lesson2");
+		Host.SupportsAccelerometer = true;
+		Host.Acceleration = new Vector3 (0.3f, -0.6f, 0);
 		GameManager gameManager = level (true);
 		GameObject [] missions = new GameObject [4], triggers = new GameObject [4];
 		for (int i = 0; i < 4; i++) {
@@ -344,7 +346,10 @@ public class LeavingTests : SceneTest
 		Host.Run (1f);
 		Assert.True (completed.activeInHierarchy);
 		Host.Frame ();
-		Assert.NotEqual (Vector3.zero, Physics.gravity);
+		// Gravity follows the tilt, scaled by 14.
+		Assert.Equal (4.2f, Physics.gravity.x, 4);
+		Assert.Equal (-8.4f, Physics.gravity.y, 4);
+		Host.SupportsAccelerometer = false;
 	}
 
 	[Fact]

@@ -81,6 +81,10 @@ namespace UnityEngine
 			Screen.h = h;
 		}
 
+		public static Vector3 Acceleration { set => Input.accel = value; }
+
+		public static bool SupportsAccelerometer { set => SystemInfo.accelerometer = value; }
+
 		// Analytics events as logged: "name: key=value, ..." and "Transaction: product amount currency".
 		public static IReadOnlyList<string> Analytics {
 			get { lock (UnityEngine.Analytics.Analytics.events) return UnityEngine.Analytics.Analytics.events.ToList (); }
