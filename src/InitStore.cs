@@ -8,13 +8,6 @@ using UnityEngine.UI;
 using Analytics = UnityEngine.Analytics;
 
 public class InitStore : MonoBehaviour {
-    static Dictionary<string, int>
-    prices_m1;
-    static Dictionary<string, int>
-    prices_m2;
-    static Dictionary<string, int>
-    prices_m3;
-
     void Start() {
         // Handlers are subscribed before SoomlaStore.Initialize, so events raised during
         // initialization are not missed.

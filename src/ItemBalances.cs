@@ -8,7 +8,6 @@ public class ItemBalances : MonoBehaviour
 {
     public string powerupName;
     private UnityEngine.UI.Text balanceText;
-    private static Dictionary<string,int> zh;
 
     void Start()
     {
