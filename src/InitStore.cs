@@ -149,9 +149,9 @@ public class InitStore : MonoBehaviour {
         print("Payload: " + payload);
         // The switch compares ItemId strings, which must match the Soomla asset ids exactly. An
         // unknown id skips every branch, but still saves and hides the wait panel.
-        switch ((pvi as VirtualItem).ItemId) {
+        switch (pvi.ItemId) {
         case "small_gem_pack": //#SMALL
-			Analytics.Analytics.Transaction((pvi as VirtualItem).Name, 0.99M, currency);
+			Analytics.Analytics.Transaction(pvi.Name, 0.99M, currency);
 			Analytics.Analytics.CustomEvent ("buyGems", new Dictionary<string, object> {
 				{"gemPack", "5 Gems Pack"},
 
@@ -174,7 +174,7 @@ public class InitStore : MonoBehaviour {
             Debug.Log(Time.realtimeSinceStartup + "---> 5 Gems purchased.");
             break;
         case "medium_gem_pack": //#MEDIUM
-			Analytics.Analytics.Transaction((pvi as VirtualItem).Name, 1.99M, currency);
+			Analytics.Analytics.Transaction(pvi.Name, 1.99M, currency);
 			Analytics.Analytics.CustomEvent("buyGems", new Dictionary<string, object>
 				{
 					{"gemPack", "12 Gems Pack"},
@@ -186,7 +186,7 @@ public class InitStore : MonoBehaviour {
             Debug.Log(Time.realtimeSinceStartup + "---> 12 Gems purchased.");
             break;
         case "large_gem_pack": //MEDLARGE
-			Analytics.Analytics.Transaction((pvi as VirtualItem).Name, 3.99M, currency);
+			Analytics.Analytics.Transaction(pvi.Name, 3.99M, currency);
 			Analytics.Analytics.CustomEvent("buyGems", new Dictionary<string, object>
 				{
 					{"gemPack", "30 Gems Pack"},
@@ -198,7 +198,7 @@ public class InitStore : MonoBehaviour {
             Debug.Log(Time.realtimeSinceStartup + "---> 30 Gems purchased.");
             break;
         case "big_gem_pack": //LARGE
-			Analytics.Analytics.Transaction((pvi as VirtualItem).Name, 6.99M, currency);
+			Analytics.Analytics.Transaction(pvi.Name, 6.99M, currency);
 			Analytics.Analytics.CustomEvent("buyGems", new Dictionary<string, object>
 				{
 					{"gemPack", "60 Gems Pack"},
@@ -210,7 +210,7 @@ public class InitStore : MonoBehaviour {
             Debug.Log(Time.realtimeSinceStartup + "---> 60 Gems purchased.");
             break;
         case "huge_gem_pack": //MEGA
-			Analytics.Analytics.Transaction((pvi as VirtualItem).Name, 9.99M, currency);
+			Analytics.Analytics.Transaction(pvi.Name, 9.99M, currency);
 			Analytics.Analytics.CustomEvent("buyGems", new Dictionary<string, object>
 				{
 					{"gemPack", "100 Gems Pack"},
@@ -222,7 +222,7 @@ public class InitStore : MonoBehaviour {
             Debug.Log(Time.realtimeSinceStartup + "---> 100 Gems purchased.");
             break;
         case "soomla_no_ads":
-			Analytics.Analytics.Transaction((pvi as VirtualItem).Name, 0.99M, currency);
+			Analytics.Analytics.Transaction(pvi.Name, 0.99M, currency);
 				PlayerPrefs.SetFloat ("spentAmount", moneySpent+0.99f); // set the money to add up to in-app purchases
 
                 // With the in-game payload, the "NoAds Message" panel moves on. Otherwise the
@@ -241,7 +241,7 @@ public class InitStore : MonoBehaviour {
                 Debug.Log(Time.realtimeSinceStartup + "---> No ads purchased.");
                 break;
             case "soomla_starter_pack": //$4.99 starter pack
-			Analytics.Analytics.Transaction((pvi as VirtualItem).Name, 4.99M, currency);
+			Analytics.Analytics.Transaction(pvi.Name, 4.99M, currency);
 			PlayerPrefs.SetFloat ("spentAmount", moneySpent+4.99f); // set the money to add up to in-app purchases
 
 			// The starter pack grants its currency here, in code, and then hands the infinity part
@@ -264,7 +264,7 @@ public class InitStore : MonoBehaviour {
         }
         // The purchase sound plays only when SFX is enabled, the item is not the no-ads item, and
         // the store manager exists in this scene.
-        if (PlayerPrefs.GetInt("SFXEnabled") != 0 && (pvi as VirtualItem).ItemId != "soomla_no_ads" && storeManager != null) {
+        if (PlayerPrefs.GetInt("SFXEnabled") != 0 && pvi.ItemId != "soomla_no_ads" && storeManager != null) {
             GameObject.Find("BuyGemSound").GetComponent<AudioSource>().Play();
         }
     }
@@ -276,7 +276,7 @@ public class InitStore : MonoBehaviour {
     void onItemPurchased(PurchasableVirtualItem pvi, string payload) {
         print("item purchased");
         print(payload);
-        if ((pvi as VirtualItem).ItemId == "soomla_add_life") {
+        if (pvi.ItemId == "soomla_add_life") {
             SaveLoad.adjustHeart(1);
             // The life good is removed right after it is applied, so its Soomla balance returns to
             // zero. The purchase is converted straight into a heart and never held as stock.
@@ -298,7 +298,7 @@ public class InitStore : MonoBehaviour {
 			// Buying a heart cancels the pending "hearts recovered" reminder.
 			NotificationManager.CancelScheduledNotification (NotificationManager.HEALTH_RECOVERED_NOTIFICATION_TEXT);
         }
-        else if ((pvi as VirtualItem).ItemId == "soomla_full_life") {
+        else if (pvi.ItemId == "soomla_full_life") {
             SaveLoad.adjustHeart(5);
             // Same consume-on-purchase rule as the single life. The heart count itself lives in
             // SaveLoad, not in the store inventory.
@@ -314,13 +314,13 @@ public class InitStore : MonoBehaviour {
 
 			NotificationManager.CancelScheduledNotification (NotificationManager.HEALTH_RECOVERED_NOTIFICATION_TEXT);
         }
-        else if ((pvi as VirtualItem).ItemId == "soomla_unlimited_energy_twohour_life" ||
-          (pvi as VirtualItem).ItemId == "soomla_unlimited_energy_oneday_life" ||
-          (pvi as VirtualItem).ItemId == "soomla_unlimited_energy_fivehour_life") {
+        else if (pvi.ItemId == "soomla_unlimited_energy_twohour_life" ||
+          pvi.ItemId == "soomla_unlimited_energy_oneday_life" ||
+          pvi.ItemId == "soomla_unlimited_energy_fivehour_life") {
             // Hearts are filled before infinity starts, so the player can play at once whatever
             // the duration.
             SaveLoad.adjustHeart(5);
-            switch ((pvi as VirtualItem).ItemId) {
+            switch (pvi.ItemId) {
             case "soomla_unlimited_energy_twohour_life":
                 SaveLoad.hearts.startInfinity(2);
                 print("2hour infinity started");
@@ -376,22 +376,22 @@ public class InitStore : MonoBehaviour {
                 break;
             }
         }
-        else if ((pvi as VirtualItem).ItemId == "soomla_speed_up_ring_recovery") {
+        else if (pvi.ItemId == "soomla_speed_up_ring_recovery") {
             Analytics.Analytics.CustomEvent("buyPowerup", new Dictionary<string, object> {
                         { "Powerup", "Recovery" },
                     });
         }
-        else if ((pvi as VirtualItem).ItemId == "soomla_drag_rings") {
+        else if (pvi.ItemId == "soomla_drag_rings") {
             Analytics.Analytics.CustomEvent("buyPowerup", new Dictionary<string, object> {
                         { "Powerup", "Drag" },
                     });
         }
-        else if ((pvi as VirtualItem).ItemId == "soomla_freeze") {
+        else if (pvi.ItemId == "soomla_freeze") {
             Analytics.Analytics.CustomEvent("buyPowerup", new Dictionary<string, object> {
                         { "Powerup", "Freeze" },
                     });
         }
-        else if ((pvi as VirtualItem).ItemId == "soomla_magnetic_rod") {
+        else if (pvi.ItemId == "soomla_magnetic_rod") {
             Analytics.Analytics.CustomEvent("buyPowerup", new Dictionary<string, object> {
                         { "Powerup", "Magnet" },
                     });
@@ -404,14 +404,14 @@ public class InitStore : MonoBehaviour {
 	/// </summary>
 	public void onCurrencyBalanceChanged(VirtualCurrency virtualCurrency, int balance, int amountAdded) {
         
-        if ((virtualCurrency as VirtualItem).ItemId == "currency_gem") {
+        if (virtualCurrency.ItemId == "currency_gem") {
             GameObject g = GameObject.Find("Gem Text");
             if (g != null) {
                 g.GetComponent<Text>().text = balance.ToString();
             }
             CloudVariables.gems = balance;
 		}
-		if ((virtualCurrency as VirtualItem).ItemId == "currency_coin") {
+		if (virtualCurrency.ItemId == "currency_coin") {
 			GameObject g = GameObject.Find("Coin Text");
             if (g != null) {
                 g.GetComponent<Text>().text = balance.ToString();
@@ -425,19 +425,19 @@ public class InitStore : MonoBehaviour {
     /// only.
     /// </summary>
     public void onGoodBalanceChanged(VirtualGood good, int balance, int amountAdded) {
-        if ((good as VirtualItem).ItemId == "soomla_drag_rings") {
+        if (good.ItemId == "soomla_drag_rings") {
             CloudVariables.dragCount = balance;
         }
-        else if ((good as VirtualItem).ItemId == "soomla_speed_up_ring_recovery") {
+        else if (good.ItemId == "soomla_speed_up_ring_recovery") {
             CloudVariables.recoveryCount = balance;
         }
-        else if ((good as VirtualItem).ItemId == "soomla_freeze") {
+        else if (good.ItemId == "soomla_freeze") {
             CloudVariables.freezeCount = balance;
         }
-        else if ((good as VirtualItem).ItemId == "soomla_stop_black_rings") {
+        else if (good.ItemId == "soomla_stop_black_rings") {
             CloudVariables.stopBlackCount = balance;
         }
-        else if ((good as VirtualItem).ItemId == "soomla_stop_pumps") {
+        else if (good.ItemId == "soomla_stop_pumps") {
             CloudVariables.stopPumpsCount = balance;
         }
     }

@@ -30,7 +30,7 @@ public class InitUsePowerups : MonoBehaviour {
 
 		if (PlayerPrefs.GetInt(Powerups.DRAG_RINGS_POWERUP) > 0) {
 
-			Button btn = (Button)Instantiate(dragPowerupPrefab);
+			Button btn = Instantiate(dragPowerupPrefab);
 
 			// SetParent keeps the world position, so scale and position are reset to sit the
 			// button at the container origin.
@@ -42,7 +42,7 @@ public class InitUsePowerups : MonoBehaviour {
 
 		if (PlayerPrefs.GetInt(Powerups.RING_RECOVERY_POWERUP) > 0) {
 			
-			Button btn = (Button)Instantiate(recoveryPowerupPrefab);
+			Button btn = Instantiate(recoveryPowerupPrefab);
 			
 			btn.GetComponent<RectTransform>().SetParent(powerupContainers[i++]);
 			btn.GetComponent<RectTransform>().localScale = Vector3.one;
@@ -52,7 +52,7 @@ public class InitUsePowerups : MonoBehaviour {
 
 		if (PlayerPrefs.GetInt(Powerups.MAGNETIC_ROD_POWERUP) > 0) {
 			
-			Button btn = (Button)Instantiate(magnetPowerupPrefab);
+			Button btn = Instantiate(magnetPowerupPrefab);
 			
 			btn.GetComponent<RectTransform>().SetParent(powerupContainers[i++]);
 			btn.GetComponent<RectTransform>().localScale = Vector3.one;
@@ -62,7 +62,7 @@ public class InitUsePowerups : MonoBehaviour {
 
 		if (PlayerPrefs.GetInt(Powerups.FREEZE_RING_LIQUID_POWERUP) > 0) {
 			
-			Button btn = (Button)Instantiate(freezePowerupPrefab);
+			Button btn = Instantiate(freezePowerupPrefab);
 			
 			btn.GetComponent<RectTransform>().SetParent(powerupContainers[i++]);
 			btn.GetComponent<RectTransform>().localScale = Vector3.one;
@@ -72,7 +72,7 @@ public class InitUsePowerups : MonoBehaviour {
 
 		if (PlayerPrefs.GetInt(Powerups.STOP_BLACK_RINGS) > 0) {
 			
-			Button btn = (Button)Instantiate(stopBlackRingsPowerupPrefab);
+			Button btn = Instantiate(stopBlackRingsPowerupPrefab);
 			
 			btn.GetComponent<RectTransform>().SetParent(powerupContainers[i++]);
 			btn.GetComponent<RectTransform>().localScale = Vector3.one;
@@ -83,7 +83,7 @@ public class InitUsePowerups : MonoBehaviour {
 
 		if (PlayerPrefs.GetInt(Powerups.STOP_PUMPS) > 0) {
 			
-			Button btn = (Button)Instantiate(stopPumpsPowerupPrefab);
+			Button btn = Instantiate(stopPumpsPowerupPrefab);
 			
 			btn.GetComponent<RectTransform>().SetParent(powerupContainers[i++]);
 			btn.GetComponent<RectTransform>().localScale = Vector3.one;
@@ -94,7 +94,7 @@ public class InitUsePowerups : MonoBehaviour {
 		
 		if (PlayerPrefs.GetInt(Powerups.REMOVE_MINE) > 0) {
 			
-			Button btn = (Button)Instantiate(removeMinePowerupPrefab);
+			Button btn = Instantiate(removeMinePowerupPrefab);
 			
 			btn.GetComponent<RectTransform>().SetParent(powerupContainers[i++]);
 			btn.GetComponent<RectTransform>().localScale = Vector3.one;

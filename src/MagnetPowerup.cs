@@ -32,7 +32,7 @@ public class MagnetPowerup : MonoBehaviour {
 			gameManager.rings [i].GetComponent<Rigidbody> ().useGravity = true;
 		}
 		Destroy (gameManager.GetComponent<MagnetPowerup>());
-		gameManager.GetComponent<GameManager> ().setPowerupButtonStatus ();
+		gameManager.setPowerupButtonStatus ();
 	}
 	
 	// Update is called once per frame

@@ -91,7 +91,7 @@ public class Ring : MonoBehaviour {
 					// cannot cut this animation short.
 					CancelInvoke("disableAnimator");
 					Invoke ("disableAnimator", 0.65f);
-					ringTimeGUI = (Canvas)Instantiate (gameManager.ringTimeGUI );
+					ringTimeGUI = Instantiate (gameManager.ringTimeGUI );
 					ringTimeGUI.GetComponent<GUIFollow>().target = transform;
 					recover();
 				}

@@ -77,7 +77,7 @@ public class SelectPowerupItem : MonoBehaviour {
 	}
 	
 	void insertPowerupButton(){
-		selectedPowerupButton = (Button)Instantiate (selectedItemPrefab);
+		selectedPowerupButton = Instantiate (selectedItemPrefab);
 		selectedPowerupButton.GetComponent <RectTransform> ().SetParent (selectedItemsPanel);
 		selectedPowerupButton.GetComponent <RectTransform> ().localScale = Vector3.one;
 		selectedPowerupButton.GetComponent <RectTransform> ().localPosition = Vector3.zero;

@@ -35,7 +35,7 @@ public class StopBlackRingsPowerup : MonoBehaviour {
 			}
 		}
 		Destroy(gameManager.GetComponent <StopBlackRingsPowerup> ());
-		gameManager.GetComponent<GameManager> ().setPowerupButtonStatus ();
+		gameManager.setPowerupButtonStatus ();
 
 	}
 }

@@ -24,6 +24,6 @@ public class StopPumpsPowerup : MonoBehaviour {
 	void remove(){
 		gameManager.DisablePumps = false;
 		Destroy(gameManager.GetComponent <StopPumpsPowerup> ());
-		gameManager.GetComponent<GameManager> ().setPowerupButtonStatus ();
+		gameManager.setPowerupButtonStatus ();
 	}
 }
