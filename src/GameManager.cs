@@ -287,8 +287,7 @@ public class GameManager : MonoBehaviour {
 				// progress bar follows it.
 				timeBonus = (maxTime - elapsedTime) / maxTime;
 
-				float progress = timeBonus;
-				progressBar.setTarget (progress);
+				progressBar.setTarget (timeBonus);
 
 			} else if (hasTimeLimit) {
 				gameOver (GAMEOVER_TIMEOUT);

@@ -9,7 +9,7 @@ public class MagnetPowerup : MonoBehaviour {
 	GameObject magnetPoint2;
 	bool activePowerup;
 	GameManager gameManager;
- 	float distance1; 
+ 	float distance; 
 	bool release;
 	/// <summary>
 	/// Analytics fires once per added component, so each use is reported exactly once.
@@ -40,11 +40,11 @@ public class MagnetPowerup : MonoBehaviour {
 		// Only uncollected rings are pulled; collected ones get gravity back each frame.
 		for (int i = 0; i < gameManager.rings.Count; i++) {
 			if(!gameManager.rings[i].IsCollected){
-			distance1= Vector3.Distance(gameManager.rings[i].transform.position, magnetPoint.transform.position); 
-					print(distance1);
+			distance= Vector3.Distance(gameManager.rings[i].transform.position, magnetPoint.transform.position); 
+					print(distance);
 			// Once any ring comes within 0.5 units of MagnetPoint, release latches true for all
 			// rings until the component is destroyed.
-			if(distance1>=0.5f && !release){
+			if(distance>=0.5f && !release){
 					
 					gameManager.rings [i].GetComponent<Rigidbody> ().useGravity = false;
 					// Lerp with Time.deltaTime moves a fraction of the remaining distance, so

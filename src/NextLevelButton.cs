@@ -22,15 +22,11 @@ public class NextLevelButton : MonoBehaviour {
 				// 10 minute check passes.
 				PlayerPrefs.SetString ("disableAdsTime", "0");
 			}
-			DateTime tempDate;
-			System.DateTime currentTime = System.DateTime.Now;
-			long diffTemp = Convert.ToInt64 (PlayerPrefs.GetString ("disableAdsTime"));
-			TimeSpan tempSpan;
-			print ("Minus:" + currentTime.Subtract(DateTime.FromBinary(diffTemp)).TotalMinutes);
+			long disableAdsTime = Convert.ToInt64 (PlayerPrefs.GetString ("disableAdsTime"));
+			print ("Minus:" + DateTime.Now.Subtract(DateTime.FromBinary(disableAdsTime)).TotalMinutes);
 			// Ads are skipped if no-ads or the starter pack was bought, unless showAdsNoAds is 1.
 			if ((Utils.GetInt ("soomla_no_ads") == 0 && PlayerPrefs.GetInt ("boughtStarterPack") == 0) || PlayerPrefs.GetInt ("showAdsNoAds") == 1) {
-				tempDate = DateTime.Now;
-				tempSpan = tempDate.Subtract (DateTime.FromBinary (diffTemp));
+				TimeSpan tempSpan = DateTime.Now.Subtract (DateTime.FromBinary (disableAdsTime));
 				if (tempSpan.TotalMinutes > 10) {
 					int levelsPlayed = PlayerPrefs.GetInt ("levelsPlayed");
 					// Every fourth value of levelsPlayed, including 0.

@@ -280,9 +280,8 @@ public static class SaveLoad
 
         long elapsedTicks = currTime.Ticks - hearts.infinitHeartTime.Ticks;
         TimeSpan elapsedSpan = new TimeSpan(elapsedTicks);
-        TimeSpan tt = new TimeSpan(0, hearts.infinitDuration, 0, 0);
-        TimeSpan elapsedMinutes = tt.Subtract(elapsedSpan);
-        return elapsedMinutes;
+        TimeSpan duration = new TimeSpan(0, hearts.infinitDuration, 0, 0);
+        return duration.Subtract(elapsedSpan);
 
     }
 
