@@ -69,7 +69,7 @@ public class CoinCurrencyPack : MonoBehaviour {
 	public void buy1000coisWithGem(){
 		if (StoreInventory.GetItemBalance ("currency_gem") >=1) {
 			StoreInventory.TakeItem ("currency_gem", 1);
-			StoreInventory.GiveItem ("currency_coin", 1000);
+			StoreInventory.GiveItem ("currency_coin", RingManiaStoreAssets.coinRate);
 			if(PlayerPrefs.GetInt("SFXEnabled")!=0){
 				GameObject.Find("BuyCoinSound").GetComponent <AudioSource>().Play ();
 			}

@@ -13,7 +13,7 @@ public static class SaveLoad
 	/// Seconds per regenerated heart: 420 s = 7 minutes.
 	/// </summary>
 	private const int lifeRegenTime = 420;
-    public static Hearts hearts = new Hearts(5);
+    public static Hearts hearts = new Hearts(Hearts.maxHearts);
 
     public static void delete()
     {
@@ -256,11 +256,11 @@ public static class SaveLoad
 
         // then schedule new notification
 
-        double regenTime = checkLives() + (lifeRegenTime * ((5 - hearts.heartsLeft) - 1)); 
-        if (hearts.heartsLeft < 5)
+        double regenTime = checkLives() + (lifeRegenTime * ((Hearts.maxHearts - hearts.heartsLeft) - 1)); 
+        if (hearts.heartsLeft < Hearts.maxHearts)
         {
             NotificationManager.ScheduleNotification(NotificationManager.HEALTH_FULL_NOTIFICATION_TEXT, System.DateTime.Now.AddSeconds(regenTime));
-            Debug.Log("Notification scheduled: " + regenTime + " seconds to fire. current life time remained: " + checkLives() + " and " + ((5 - hearts.heartsLeft) - 1) + " full lifes.");
+            Debug.Log("Notification scheduled: " + regenTime + " seconds to fire. current life time remained: " + checkLives() + " and " + ((Hearts.maxHearts - hearts.heartsLeft) - 1) + " full lifes.");
         }
         else
         {
