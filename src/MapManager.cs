@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using System;
-using Unity.Lang;
 using Soomla.Store;
 
 /// <summary>
@@ -177,7 +176,7 @@ public class MapManager : MonoBehaviour {
 		}
 		// levelsPlayed of 0 also passes the % 3 test.
 		if (PlayerPrefs.GetInt ("Level2_stars") > 0 && PlayerPrefs.GetInt ("levelsPlayed") % 3 == 0 &&
-		    !PlayerPrefs.HasKey ("boughtStarterPack") && showStarterPack && Utils.GetInt ("soomla_no_ads") == 0) {
+		    !PlayerPrefs.HasKey ("boughtStarterPack") && showStarterPack && StoreInventory.GetItemBalance ("soomla_no_ads") == 0) {
 			showStarterPack = false;
 			starterPackPanel.SetActive (true);
 		}

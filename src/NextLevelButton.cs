@@ -4,7 +4,6 @@ using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using System;
 using Soomla.Store;
-using Unity.Lang;
 
 /// <summary>
 /// Runs when a level is finished. It may show an ad, then fades back to the map.
@@ -25,7 +24,7 @@ public class NextLevelButton : MonoBehaviour {
 			long disableAdsTime = Convert.ToInt64 (PlayerPrefs.GetString ("disableAdsTime"));
 			print ("Minus:" + DateTime.Now.Subtract(DateTime.FromBinary(disableAdsTime)).TotalMinutes);
 			// Ads are skipped if no-ads or the starter pack was bought, unless showAdsNoAds is 1.
-			if ((Utils.GetInt ("soomla_no_ads") == 0 && PlayerPrefs.GetInt ("boughtStarterPack") == 0) || PlayerPrefs.GetInt ("showAdsNoAds") == 1) {
+			if ((StoreInventory.GetItemBalance ("soomla_no_ads") == 0 && PlayerPrefs.GetInt ("boughtStarterPack") == 0) || PlayerPrefs.GetInt ("showAdsNoAds") == 1) {
 				TimeSpan tempSpan = DateTime.Now.Subtract (DateTime.FromBinary (disableAdsTime));
 				if (tempSpan.TotalMinutes > 10) {
 					int levelsPlayed = PlayerPrefs.GetInt ("levelsPlayed");

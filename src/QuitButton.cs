@@ -60,7 +60,7 @@ public class QuitButton : MonoBehaviour {
 
             // Ads stay eligible unless no-ads or the starter pack was bought; showAdsNoAds = 1
             // forces them even then.
-            if ((Unity.Lang.Utils.GetInt("soomla_no_ads") == 0 && PlayerPrefs.GetInt("boughtStarterPack") == 0) || PlayerPrefs.GetInt("showAdsNoAds") == 1)
+            if ((Soomla.Store.StoreInventory.GetItemBalance("soomla_no_ads") == 0 && PlayerPrefs.GetInt("boughtStarterPack") == 0) || PlayerPrefs.GetInt("showAdsNoAds") == 1)
             { 
                 
                 TimeSpan ts = DateTime.Now.Subtract(DateTime.FromBinary(disableAdsTime));
